@@ -203,7 +203,7 @@ public class AchievementWarning : MonoBehaviour {
 	}
 
 	public void fullyUpgradeRestOneInterior(){
-		if (PlayerPrefs.GetInt ("RESTAURANT_1__MAX_INTERIOR_UPGRADES") == GameConstant.RESTAURANT_MAX_INTERIOR_UPGRADES[0]) {
+		if (PlayerPrefs.GetInt ("RESTAURANT_1_MAX_INTERIOR_UPGRADES") == GameConstant.RESTAURANT_MAX_INTERIOR_UPGRADES[0]) {
 			if (PlayerPrefs.GetInt ("Achievement_17") < 2) {
 				PlayerPrefs.SetInt ("Achievement_17", 1);
 			}
@@ -211,7 +211,7 @@ public class AchievementWarning : MonoBehaviour {
 	}
 
 	public void fullyUpgradeRestTwoInterior(){
-		if (PlayerPrefs.GetInt ("RESTAURANT_2__MAX_INTERIOR_UPGRADES") == GameConstant.RESTAURANT_MAX_INTERIOR_UPGRADES[1]) {
+		if (PlayerPrefs.GetInt ("RESTAURANT_2_MAX_INTERIOR_UPGRADES") == GameConstant.RESTAURANT_MAX_INTERIOR_UPGRADES[1]) {
 			if (PlayerPrefs.GetInt ("Achievement_18") < 2) {
 				PlayerPrefs.SetInt ("Achievement_18", 1);
 			}
@@ -219,7 +219,7 @@ public class AchievementWarning : MonoBehaviour {
 	}
 
 	public void fullyUpgradeRestThreeInterior(){
-		if (PlayerPrefs.GetInt ("RESTAURANT_3__MAX_INTERIOR_UPGRADES") == GameConstant.RESTAURANT_MAX_INTERIOR_UPGRADES[2]) {
+		if (PlayerPrefs.GetInt ("RESTAURANT_3_MAX_INTERIOR_UPGRADES") == GameConstant.RESTAURANT_MAX_INTERIOR_UPGRADES[2]) {
 			if (PlayerPrefs.GetInt ("Achievement_19") < 2) {
 				PlayerPrefs.SetInt ("Achievement_19", 1);
 			}

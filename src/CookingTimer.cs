@@ -1,6 +1,6 @@
 /*
  * Runs the cook-then-burn timer for one food item while its GameObject is active. OnEnable resets
- * progress, lengthens the duration by the Tables interior upgrade and shortens it once for the
+ * progress, lengthens the duration once by the Tables interior upgrade and shortens it once for the
  * fast-cook boost; Update then advances a radial clock only while GameSetting's state is
  * isPlaying. The first full period marks the food done, swaps to the burn clock and, depending on
  * FoodOption, hides drinks or reveals child items. A second full period, unless the burn boost is
@@ -34,6 +34,7 @@ public class CookingTimer : MonoBehaviour {
 	public GameObject foodToReplaceWhenCooked;
 	public GameObject burnSmoke;
 	public bool fastCookEnabled;
+	private bool tablesTimeAdded;
 	
 	// Enable this if you don't use animations to change the image when food is cooked.
 	public bool withCustomFadeEffect;
@@ -72,9 +73,12 @@ public class CookingTimer : MonoBehaviour {
 		_timeCook = 0;
 		imgClockFull.fillAmount = 0f;
 		getCurrentInteriorLevels();
-		// Needs tablesTimeInfo from the call above; the extra time is added to _timeNum itself,
-		// which keeps its value between enables.
-		_timeNum += tablesTimeInfo.extratime;
+		// Needs tablesTimeInfo from the call above; _timeNum keeps its value between enables, so
+		// the extra time is added once per object, like the fast-cook cut below.
+		if(tablesTimeAdded == false){
+			_timeNum += tablesTimeInfo.extratime;
+			tablesTimeAdded = true;
+		}
 
 		// fastCookBoostActive:
 		if(GameSetting.fastCookBoostActive){

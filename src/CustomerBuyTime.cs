@@ -63,6 +63,7 @@ public class CustomerBuyTime : MonoBehaviour {
 		SoundManager.instance.SoundButtonClick ();
 		if (GlobalFunctions.checkEnoughGems (15)) {
 			continueGame ();
+			GlobalFunctions.SubtractGems (15);
 		}
 	}
 

@@ -120,7 +120,6 @@ public class GameWin : MonoBehaviour
         {
             if (PlayerPrefsX.GetIntArray(levelx)[1] < GameSetting.Current_Stars)
             {
-                LevelsSet.setCurrentLevelRestaurantArray();
                 LevelsSet.setStarsNbrLevels(GameSetting.Current_Stars - PlayerPrefsX.GetIntArray(levelx)[1] );
                 GlobalFunctions.AddGameXP(GameSetting.Current_XP - PlayerPrefsX.GetIntArray(levelx)[3]);
                 GlobalFunctions.AddGems(GameSetting.Current_Gems - PlayerPrefsX.GetIntArray(levelx)[4]);
@@ -130,6 +129,7 @@ public class GameWin : MonoBehaviour
                 LevelsSet.setTotalDishesServed(GameSetting.dishesServed - PlayerPrefsX.GetIntArray(levelx)[6]);
                 GlobalFunctions.setTotalGemsPerRestaurant(GameSetting.Current_Gems - PlayerPrefsX.GetIntArray(levelx)[4]);
                 GlobalFunctions.setTotalCoinsPerRestaurant(GameSetting.Current_Coins - PlayerPrefsX.GetIntArray(levelx)[2]);
+                LevelsSet.setCurrentLevelRestaurantArray();
             }
         }
         else

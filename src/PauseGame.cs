@@ -22,7 +22,7 @@ public class PauseGame : MonoBehaviour
         
         SoundManager.instance.SoundButtonClick();
 
-        Destroy(this.gameObject);
+        gameObject.SetActive(false);
     }
     public void goToMap()
     {

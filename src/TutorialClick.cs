@@ -81,7 +81,7 @@ public class TutorialClick : MonoBehaviour {
 
 
             if (currentSceneName == "InteriorUpgrade") {
-                PlayerPrefs.SetInt("InteriorUpgrade_startFromNext"+showTutorialNumber, 1);
+                PlayerPrefs.SetInt("TutInteriorUpgrade_startFromNext"+showTutorialNumber, 1);
             } else if (currentSceneName == "Map") {
                 PlayerPrefs.SetInt("TutMap_startFromNext" + showTutorialNumber, 1);
             } else {

@@ -1,0 +1,51 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The levels of every restaurant, read once from Resources/GameLevelsDB.json into the classes of
+/// LevelFileStructure.cs. restaurantDB[restaurant - 1].levelDB[level - 1] is one level.
+/// </summary>
+public class GameLevelsDB
+{
+    private const string FILE = "GameLevelsDB";
+
+    private static GameLevelsDB _instance;
+    public static GameLevelsDB instance
+    {
+        get
+        {
+            // A fresh install gets its starting wallet and kitchen before any level or kitchen
+            // data is read, even when no map was shown first.
+            GlobalFunctions.checkFirstLaunch();
+            if (_instance == null)
+            {
+                _instance = new GameLevelsDB();
+            }
+            return _instance;
+        }
+    }
+
+    public RestaurantDB[] restaurantDB;
+
+    /// <summary>
+    /// The file's root object: { "restaurantDB": [ ... ] }.
+    /// </summary>
+    [Serializable]
+    private class LevelsFile
+    {
+        public RestaurantDB[] restaurantDB;
+    }
+
+    private GameLevelsDB()
+    {
+        TextAsset file = Resources.Load<TextAsset>(FILE);
+        if (file == null)
+        {
+            Debug.LogError("GameLevelsDB: Resources/" + FILE + " not found");
+            restaurantDB = new RestaurantDB[0];
+            return;
+        }
+        LevelsFile levels = JsonUtility.FromJson<LevelsFile>(file.text);
+        restaurantDB = levels.restaurantDB;
+    }
+}

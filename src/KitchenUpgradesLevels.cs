@@ -1,0 +1,67 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The kitchen upgrade costs of every restaurant, read once from
+/// Resources/KitchenUpgradesLevels.json into the classes of KitchenUpgradeDB.cs. For a
+/// restaurant, levelDB[level - 1] holds one entry per kitchen item, in the order KitchenUpgrades
+/// indexes them: the price of going from that level to the next (level 3 is the last, all 0).
+/// </summary>
+public class KitchenUpgradesLevels
+{
+    private const string FILE = "KitchenUpgradesLevels";
+
+    private static KitchenUpgradesLevels _instance;
+    public static KitchenUpgradesLevels instance
+    {
+        get
+        {
+            // A fresh install gets its starting wallet and kitchen before any level or kitchen
+            // data is read, even when no map was shown first.
+            GlobalFunctions.checkFirstLaunch();
+            if (_instance == null)
+            {
+                _instance = new KitchenUpgradesLevels();
+            }
+            return _instance;
+        }
+    }
+
+    private KitchenUpgradeDB[] kitchenUpgrades;
+
+    /// <summary>
+    /// The file's root object: { "kitchenUpgrade": [ one entry per restaurant ] }.
+    /// </summary>
+    [Serializable]
+    private class KitchenFile
+    {
+        public KitchenUpgradeDB[] kitchenUpgrade;
+    }
+
+    private KitchenUpgradesLevels()
+    {
+        TextAsset file = Resources.Load<TextAsset>(FILE);
+        if (file == null)
+        {
+            Debug.LogError("KitchenUpgradesLevels: Resources/" + FILE + " not found");
+            kitchenUpgrades = new KitchenUpgradeDB[0];
+            return;
+        }
+        kitchenUpgrades = JsonUtility.FromJson<KitchenFile>(file.text).kitchenUpgrade;
+    }
+
+    /// <summary>
+    /// The kitchen table of a restaurant by index from 0 (restaurant 1 is 0).
+    /// </summary>
+    public KitchenUpgradeDB getKitchenUpgrade(int restaurantIndex)
+    {
+        foreach (KitchenUpgradeDB upgrade in kitchenUpgrades)
+        {
+            if (upgrade.RestaurantNumber == restaurantIndex + 1)
+            {
+                return upgrade;
+            }
+        }
+        return kitchenUpgrades[restaurantIndex];
+    }
+}
