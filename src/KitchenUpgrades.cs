@@ -101,6 +101,7 @@ public class KitchenUpgrades : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        instance = this;
         PlayerPrefs.SetInt("showKitchenUpgrade", 0);
         CurrentRestaurant = LevelsSet.getCurrentRestaurant();
         showRestaurantUpgrades();
