@@ -95,7 +95,7 @@ public static class MapExtras
     }
 
     // A store button: the IAP button buys its product; a completed purchase goes to the popup's Fulfill.
-    static void Buy(GameObject popup, string path, MonoBehaviour fulfill, string product)
+    public static void Buy(GameObject popup, string path, MonoBehaviour fulfill, string product)
     {
         var iap = B.Add<IAPButton>(popup, path);
         iap.productId = Store + product;

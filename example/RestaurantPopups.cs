@@ -2,7 +2,6 @@
 // and the win, lose, buy-time and pause popups that RestaurantManager opens under the Canvas.
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using B = Build;
 
@@ -120,10 +119,7 @@ public static class RestaurantPopups
         pack.profitBoostTxt = B.Text(root, "profitBoost");
         pack.fastCookBoostTxt = B.Text(root, "fastCookBoost");
         pack.PriceSous = B.Text(root, "btn-buy/Price");
-        var iap = B.Add<IAPButton>(root, "btn-buy");
-        iap.productId = "com.cook.cookinggamespro.souschefpack";
-        iap.onPurchaseComplete.AddPersistentListener(pack, "Fulfill");
-        B.Button(root, "btn-buy", iap, "PurchaseProduct");
+        MapExtras.Buy(root, "btn-buy", pack, "souschefpack");
         B.Button(root, "btn-close", pack, "ClosePopup");
     }
 
