@@ -38,14 +38,6 @@ public class GameLevelsDB
 
     private GameLevelsDB()
     {
-        TextAsset file = Resources.Load<TextAsset>(FILE);
-        if (file == null)
-        {
-            Debug.LogError("GameLevelsDB: Resources/" + FILE + " not found");
-            restaurantDB = new RestaurantDB[0];
-            return;
-        }
-        LevelsFile levels = JsonUtility.FromJson<LevelsFile>(file.text);
-        restaurantDB = levels.restaurantDB;
+        restaurantDB = JsonUtility.FromJson<LevelsFile>(Resources.Load<TextAsset>(FILE).text).restaurantDB;
     }
 }

@@ -36,14 +36,7 @@ public class InteriorUpgradeDB
 
     private InteriorUpgradeDB()
     {
-        TextAsset file = Resources.Load<TextAsset>(FILE);
-        if (file == null)
-        {
-            Debug.LogError("InteriorUpgradeDB: Resources/" + FILE + " not found");
-            interiorUpgrades = new InteriorUpgrade[0];
-            return;
-        }
-        interiorUpgrades = JsonUtility.FromJson<InteriorFile>(file.text).interiorUpgrade;
+        interiorUpgrades = JsonUtility.FromJson<InteriorFile>(Resources.Load<TextAsset>(FILE).text).interiorUpgrade;
     }
 
     /// <summary>

@@ -40,14 +40,7 @@ public class KitchenUpgradesLevels
 
     private KitchenUpgradesLevels()
     {
-        TextAsset file = Resources.Load<TextAsset>(FILE);
-        if (file == null)
-        {
-            Debug.LogError("KitchenUpgradesLevels: Resources/" + FILE + " not found");
-            kitchenUpgrades = new KitchenUpgradeDB[0];
-            return;
-        }
-        kitchenUpgrades = JsonUtility.FromJson<KitchenFile>(file.text).kitchenUpgrade;
+        kitchenUpgrades = JsonUtility.FromJson<KitchenFile>(Resources.Load<TextAsset>(FILE).text).kitchenUpgrade;
     }
 
     /// <summary>
@@ -55,13 +48,6 @@ public class KitchenUpgradesLevels
     /// </summary>
     public KitchenUpgradeDB getKitchenUpgrade(int restaurantIndex)
     {
-        foreach (KitchenUpgradeDB upgrade in kitchenUpgrades)
-        {
-            if (upgrade.RestaurantNumber == restaurantIndex + 1)
-            {
-                return upgrade;
-            }
-        }
         return kitchenUpgrades[restaurantIndex];
     }
 }
