@@ -68,4 +68,6 @@ public abstract class GameTest
     protected static GameObject Find(string path) => Host.Find(path);
 
     protected static string TextOf(string path) => Find(path).GetComponent<Text>().text;
+
+    protected static bool Active(string path) => Find(path) != null && Find(path).activeInHierarchy;
 }

@@ -29,8 +29,6 @@ public class InteriorTests : GameTest
         PlayerPrefs.SetInt("Gems", gems);
     }
 
-    static bool Active(string path) => Find(path) != null && Find(path).activeInHierarchy;
-
     static string Item(int restaurant, string type) => Popup + "/UpgradeArea/Restaurant" + restaurant + "/" + type;
 
     // Opens the item's popup and taps its upgrade button at the item's current level.

@@ -54,8 +54,6 @@ public class LevelEndTests : GameTest
         Host.Frame();
     }
 
-    static bool Active(string path) => Find(path) != null && Find(path).activeInHierarchy;
-
     static string Scene => SceneManager.GetActiveScene().name;
 
     [Fact]

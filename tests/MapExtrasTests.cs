@@ -57,8 +57,6 @@ public class MapExtrasTests : GameTest, IDisposable
         return log.ToString();
     }
 
-    static bool Active(string path) => Find(path) != null && Find(path).activeInHierarchy;
-
     [Fact]
     public void AchievementsShowTheSignListAndClaim()
     {

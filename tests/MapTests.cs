@@ -21,8 +21,6 @@ public class MapTests : GameTest
         PlayerPrefs.SetInt("Gems", gems);
     }
 
-    static bool Active(string path) => Find(path) != null && Find(path).activeInHierarchy;
-
     static float Fill(string path) => Find(path).GetComponent<Image>().fillAmount;
 
     static KitchenDishUpgradeDB Cost(int restaurant, int level, string item) =>
