@@ -219,6 +219,7 @@ public class MapTests : GameTest
         Click("Canvas/MapTutorial/Step3");
         Click("Canvas/MapTutorial/Step4");
         Assert.True(PlayerPrefs.HasKey("TutMap_startFromNext5"));
+        Assert.Single(Find("Canvas").transform.Cast<Transform>(), child => child.name == "KitchenUpgrades(Clone)");
         Load("Map");
         Assert.True(Active("Canvas/MapTutorial/Step5") && Active("Canvas/KitchenUpgrades(Clone)"));
         Assert.False(Active("Canvas/MapTutorial/Step3"));
