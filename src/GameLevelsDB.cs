@@ -14,9 +14,6 @@ public class GameLevelsDB
     {
         get
         {
-            // A fresh install gets its starting wallet and kitchen before any level or kitchen
-            // data is read, even when no map was shown first.
-            GlobalFunctions.checkFirstLaunch();
             if (_instance == null)
             {
                 _instance = new GameLevelsDB();

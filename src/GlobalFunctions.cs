@@ -83,7 +83,7 @@ public class GlobalFunctions : MonoBehaviour
     /// Seeds a fresh install once: starting coins and gems, restaurant 1 open and every kitchen
     /// item at level 1 (KitchenUpgrades reads its cost table at level - 1).
     /// </summary>
-    internal static void checkFirstLaunch()
+    private static void checkFirstLaunch()
     {
         if (PlayerPrefs.HasKey(KEY_FIRST_LAUNCH))
         {

@@ -16,9 +16,6 @@ public class KitchenUpgradesLevels
     {
         get
         {
-            // A fresh install gets its starting wallet and kitchen before any level or kitchen
-            // data is read, even when no map was shown first.
-            GlobalFunctions.checkFirstLaunch();
             if (_instance == null)
             {
                 _instance = new KitchenUpgradesLevels();

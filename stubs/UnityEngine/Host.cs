@@ -142,9 +142,6 @@ namespace UnityEngine
             finally { assetDepth--; }
         }
 
-        /// <summary>Scene root objects in creation order.</summary>
-        public static IEnumerable<GameObject> Roots { get { return roots.ToArray(); } }
-
         /// <summary>"Root/child/grand": first active root with that name (else any), then Transform.Find.</summary>
         public static GameObject Find(string path)
         {
