@@ -165,16 +165,9 @@ public class GlobalFunctions : MonoBehaviour
         {
             return true;
         }
-        GameObject canvas = GameObject.FindGameObjectWithTag("Canvas");
-        GameObject popup = Instantiate(Resources.Load("Game/GemsIAP"), new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
-        if (popup != null)
-        {
-            if (canvas != null)
-            {
-                popup.transform.SetParent(canvas.transform, false);
-            }
-            popup.SetActive(true);
-        }
+        GameObject popup = (GameObject)Instantiate(Resources.Load("Game/GemsIAP"), new Vector3(0, 0, 0), Quaternion.identity);
+        popup.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
+        popup.SetActive(true);
         return false;
     }
 
