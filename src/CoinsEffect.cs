@@ -77,6 +77,7 @@ public class CoinsEffect : MonoBehaviour, IPointerDownHandler {
     private void AddCoinGameTopbar(){
         GameSetting.Current_Coins += coinValue;
         GameSetting.Current_Bonus += bonusValue;
+        bonusValue = 0;
         GameTopBar.instance.updateProgressCoin();
         // XP is half the coin value by integer division, so 15 coins give 7 XP.
         GameTopBar.instance.updateCurrentXP(coinValue/2);

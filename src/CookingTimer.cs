@@ -107,6 +107,7 @@ public class CookingTimer : MonoBehaviour {
 		// parent at its origin and at full scale.
 		if(_foodOption == FoodOption.CookedFood && _cookEffect == null){
 			burnSmoke = Instantiate(Resources.Load("Game/burnSmoke") as GameObject);
+			burnSmoke.name = "burnSmoke";
 			burnSmoke.transform.SetParent(transform.parent);
 			burnSmoke.transform.localPosition = Vector3.zero;
 			burnSmoke.transform.localScale = Vector3.one;

@@ -120,7 +120,9 @@ public class GameWin : MonoBehaviour
         {
             if (PlayerPrefsX.GetIntArray(levelx)[1] < GameSetting.Current_Stars)
             {
-                LevelsSet.setStarsNbrLevels(GameSetting.Current_Stars - PlayerPrefsX.GetIntArray(levelx)[1] );
+                int oldStars = PlayerPrefsX.GetIntArray(levelx)[1];
+                PlayerPrefs.SetInt("Restaurant" + LevelsSet.getCurrentRestaurant() + "_Stars_" + oldStars, LevelsSet.getStarsNbrLevels(oldStars) - 1);
+                LevelsSet.setStarsNbrLevels(GameSetting.Current_Stars);
                 GlobalFunctions.AddGameXP(GameSetting.Current_XP - PlayerPrefsX.GetIntArray(levelx)[3]);
                 GlobalFunctions.AddGems(GameSetting.Current_Gems - PlayerPrefsX.GetIntArray(levelx)[4]);
                 GlobalFunctions.AddCoins(GameSetting.Current_Coins - PlayerPrefsX.GetIntArray(levelx)[2]);

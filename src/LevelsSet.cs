@@ -152,6 +152,9 @@ public class LevelsSet : MonoBehaviour
         }
 
         GameSetting.Current_Coins = 0;
+        GameSetting.Current_XP = 0;
+        GameSetting.Current_Bonus = 0;
+        GameSetting.dishesServed = 0;
 
         GameSetting.fastCookBoostActive = false;
         GameSetting.profitBoostActive = false;

@@ -118,6 +118,8 @@ public class LevelEndTests : GameTest
     [Fact]
     public void WinShowsStarsAndRewardsAndNextSavesProgress()
     {
+        // An earlier level of this run left its XP, tips and dishes behind; this level starts from none.
+        (GameSetting.Current_XP, GameSetting.Current_Bonus, GameSetting.dishesServed) = (20, 3, 4);
         Play(1, 3);
         int coins = GlobalFunctions.GetCoins(), gems = GlobalFunctions.GetGems(), levelGems = GameSetting.Current_Gems;
         Finish(GameSetting.STAR3);
@@ -126,11 +128,12 @@ public class LevelEndTests : GameTest
         Assert.All(new[] { 1, 2, 3 }, star => Assert.True(Active(Win + "/Stars/Star" + star)));
         Assert.Equal(GameSetting.STAR3.ToString(), TextOf(Win + "/Results/Coins"));
         Assert.Equal(levelGems.ToString(), TextOf(Win + "/Results/Gems"));
+        Assert.Equal(("0", "0"), (TextOf(Win + "/Results/XP"), TextOf(Win + "/Results/Tips")));
         Assert.Empty(GameObject.FindGameObjectsWithTag("Player"));
         Click(Win + "/btnNext");
         Host.Frame();
         Assert.Equal("Map", Scene);
-        Assert.Equal(new[] { 1, 3, GameSetting.STAR3, GameSetting.Current_XP, levelGems, GameSetting.customersServed, GameSetting.dishesServed },
+        Assert.Equal(new[] { 1, 3, GameSetting.STAR3, 0, levelGems, 0, 0 },
             PlayerPrefsX.GetIntArray("Restaurant1_level_3"));
         Assert.Equal(coins + GameSetting.STAR3, GlobalFunctions.GetCoins());
         Assert.Equal(gems + levelGems, GlobalFunctions.GetGems());
@@ -194,6 +197,7 @@ public class LevelEndTests : GameTest
         int[] before = { 1, 2, 10, 5, 1, 3, 4 };
         PlayerPrefsX.SetIntArray("Restaurant1_level_3", before);
         PlayerPrefs.SetInt("Restaurant1_NbrLevelsCompleted", 3);
+        PlayerPrefs.SetInt("Restaurant1_Stars_2", 2);
         Play(1, 3);
         int coins = GlobalFunctions.GetCoins();
         Finish(stars == 3 ? GameSetting.STAR3 : GameSetting.STAR1);
@@ -202,7 +206,8 @@ public class LevelEndTests : GameTest
         int[] after = PlayerPrefsX.GetIntArray("Restaurant1_level_3");
         Assert.Equal(saved ? new[] { 1, 3, GameSetting.STAR3 } : new[] { 1, 2, 10 }, after.Take(3));
         Assert.Equal(saved ? coins + GameSetting.STAR3 - 10 : coins, GlobalFunctions.GetCoins());
-        Assert.Equal(saved ? 1 : 0, PlayerPrefs.GetInt("Restaurant1_Stars_1"));
+        Assert.Equal(saved ? (1, 0) : (2, 0), (PlayerPrefs.GetInt("Restaurant1_Stars_2"), PlayerPrefs.GetInt("Restaurant1_Stars_1")));
+        Assert.Equal(saved ? 1 : 0, PlayerPrefs.GetInt("Restaurant1_Stars_3"));
         Assert.Equal(3, PlayerPrefs.GetInt("Restaurant1_NbrLevelsCompleted"));
     }
 

@@ -86,12 +86,28 @@ public class PlayTests : GameTest
         Host.Run(0.5f);
         Assert.True(Find("Canvas/OrderPlaces/OrderPlace1/Coins").activeSelf);
         Assert.Equal("+1", customer.Expressions.transform.Find("GoldBonus/Coins").GetComponent<Text>().text);
-        Host.Run(3);
+        Assert.Equal("", Do("tap Canvas/OrderPlaces/OrderPlace1/Coins"));
         Assert.False(Find("Canvas/OrderPlaces/OrderPlace1/Coins").activeSelf);
         Assert.Equal(price + 1 + "/16", TextOf("Canvas/GameTopBar/CoinsContainer/Coins"));
         Assert.Equal(((price + 1) / 2).ToString(), TextOf("Canvas/GameTopBar/XPContainer/XP"));
-        Assert.Equal("0", TextOf("Canvas/ComboTimerContainer/ComboCount"));
         Assert.Equal(1, GameSetting.customersServed);
+        Assert.Equal(1, GameSetting.Current_Bonus);
+
+        // The next customer takes the freed seat. The two after it are served as they sit, with tips; it is
+        // served once its order timer is past half, tips nothing, and the seat's earlier tip is not counted again.
+        Host.Run(2);
+        PlayerController next = Customers().Single(c => c != customer && c._target == Find("Canvas/OrderPlaces/OrderPlace1").transform);
+        while (!next.isOrder || !next._OrderBanner.GetComponent<CountTimeOrder>().state50)
+        {
+            Host.Run(1);
+            foreach (PlayerController other in Customers().Where(c => c != next && c.isOrder && !c.isOrderDone))
+                Serve(other);
+        }
+        Assert.Equal("0", TextOf("Canvas/ComboTimerContainer/ComboCount"));
+        Serve(next);
+        Host.Run(4);
+        Assert.Equal(4, GameSetting.customersServed);
+        Assert.Equal(3, GameSetting.Current_Bonus);
     }
 
     [Fact]
@@ -134,8 +150,10 @@ public class PlayTests : GameTest
         Assert.Equal(0, Plate("BurgerDish1").levelNumber);
         Click(Kitchen + "MeatTap");
         Host.Run(3.2f);
+        Assert.True(Active(Kitchen + "BurgerPan1/Meat/burnSmoke"));
         Click(Kitchen + "BurgerPan1/Meat");
         Assert.False(Find(Kitchen + "BurgerPan1/Meat").activeSelf);
+        Assert.DoesNotContain(Find(Kitchen + "BurgerPan1/Meat").transform.Cast<Transform>(), t => t.name.StartsWith("burnSmoke"));
         Click(Kitchen + "Ketchup");
         Click(Kitchen + "Ketchup");
         Click(Kitchen + "Tomato");
