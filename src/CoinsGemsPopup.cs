@@ -45,26 +45,32 @@ public class CoinsGemsPopup : MonoBehaviour {
     void Start () {
         if (coins1Text) {
             coins1Text.text = GlobalFunctions.FormatAmount(1000);
+            coins1Price.text = GameConstant.IAP_COINS1_PRICE;
         }
 
         if (coins2Text) {
             coins2Text.text = GlobalFunctions.FormatAmount(2000);
+            coins2Price.text = GameConstant.IAP_COINS2_PRICE;
         }
 
         if (coins3Text) {
             coins3Text.text = GlobalFunctions.FormatAmount(3000);
+            coins3Price.text = GameConstant.IAP_COINS3_PRICE;
         }
 
         if (gems1Text) {
             gems1Text.text = GlobalFunctions.FormatAmount(50);
+            gems1Price.text = GameConstant.IAP_GEMS1_PRICE;
         }
 
         if (gems2Text) {
             gems2Text.text = GlobalFunctions.FormatAmount(100);
+            gems2Price.text = GameConstant.IAP_GEMS2_PRICE;
         }
 
         if (gems3Text) {
             gems3Text.text = GlobalFunctions.FormatAmount(200);
+            gems3Price.text = GameConstant.IAP_GEMS3_PRICE;
         }
 
         kitchenCoinsText.text = GlobalFunctions.FormatAmount(10000);
@@ -73,6 +79,9 @@ public class CoinsGemsPopup : MonoBehaviour {
         restaurantGemsText.text = GlobalFunctions.FormatAmount(1000);
         megachefCoinsText.text = GlobalFunctions.FormatAmount(40000);
         megachefGemsText.text = GlobalFunctions.FormatAmount(2500);
+        kitchenPrice.text = GameConstant.IAP_KITCHEN_PACK_PRICE;
+        restaurantPrice.text = GameConstant.IAP_RESTAURANT_PACK_PRICE;
+        megachefPrice.text = GameConstant.IAP_MEGACHEF_PACK_PRICE;
     }
 	
 	// Update is called once per frame

@@ -33,7 +33,7 @@ public class FBFree : MonoBehaviour {
 		 LoginBtn.GetComponent<Text>().text = "Log Out";
 	  }
 
-	  if (PlayerPrefs.GetInt("FB_LOGGED_IN") == 1)
+	  if (PlayerPrefs.GetInt("FB_ALREADY_LIKED") == 1)
 		 LikeBtn.GetComponent<Text>().text = "Liked";
    }
 

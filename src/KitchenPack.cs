@@ -16,6 +16,7 @@ public class KitchenPack : MonoBehaviour {
     void Start () {
 		PriceCoins.text = (10000).ToString();
 		PriceGems.text = (500).ToString();
+		PriceSous.text = GameConstant.IAP_KITCHEN_PACK_PRICE;
 		string storeCode = "X"+3;
 		fastCookBoostTxt.text = storeCode;
 		profitBoostTxt.text = storeCode;

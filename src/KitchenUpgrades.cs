@@ -1041,6 +1041,7 @@ public class KitchenUpgrades : MonoBehaviour
 
         int TempGems = System.Convert.ToInt32(UpgradeLevel.transform.Find("mainItems/Gems/GemsText").GetComponent<Text>().text);
         int TempCoins = System.Convert.ToInt32(UpgradeLevel.transform.Find("mainItems/Coins/CoinsText").GetComponent<Text>().text);
+        int TempXp = System.Convert.ToInt32(UpgradeLevel.transform.Find("mainItems/XpBadge/XpVal").GetComponent<Text>().text);
 
         if (TempGems <= _coins)
         {
@@ -1050,6 +1051,7 @@ public class KitchenUpgrades : MonoBehaviour
                 showRestaurantUpgrades();
                 GlobalFunctions.SubtractCoins(TempCoins);
                 GlobalFunctions.SubtractGems(TempGems);
+                GlobalFunctions.AddGameXP(TempXp);
 
                 hideUpgradeLevel(UpgradeLevel);
 

@@ -45,10 +45,10 @@ public class SettingSoundMusic : MonoBehaviour {
 
     public static float getMusicVolume()
     {
-        return PlayerPrefs.GetFloat("VolumeMusic");
+        return PlayerPrefs.GetFloat("VolumeMusic", 1);
     }
     public static float getSoundVolume()
     {
-        return PlayerPrefs.GetFloat("VolumeSound");
+        return PlayerPrefs.GetFloat("VolumeSound", 1);
     }
 }

@@ -56,8 +56,8 @@ public class SoundManager : MonoBehaviour
 
     void Start()
     {
-        SettingSoundMusic.volumSound = PlayerPrefs.GetFloat("VolumeSound");
-        SettingSoundMusic.volumMusic = PlayerPrefs.GetFloat("VolumeMusic");
+        SettingSoundMusic.volumSound = PlayerPrefs.GetFloat("VolumeSound", 1);
+        SettingSoundMusic.volumMusic = PlayerPrefs.GetFloat("VolumeMusic", 1);
     }
 
     public void SoundFoodClick()

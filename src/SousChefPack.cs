@@ -15,6 +15,7 @@ public class SousChefPack : MonoBehaviour {
     void Start () {
         PriceCoins.text = 4500.ToString();
         PriceGems.text = 450.ToString();
+        PriceSous.text = GameConstant.IAP_SOUSCHEF_PACK_PRICE;
         int despice = 3;
         fastCookBoostTxt.text = "X" + despice;
         profitBoostTxt.text = "X" + despice;

@@ -10,6 +10,7 @@ public class StarterPack : MonoBehaviour {
     void Start () {
         PriceCoins.text = 4000.ToString();
         PriceGems.text = 200.ToString();
+        PriceStarter.text = GameConstant.IAP_BEGINNER_PACK_PRICE;
     }
 	
 	// Update is called once per frame

@@ -38,6 +38,9 @@ public class UnlockRestaurant : MonoBehaviour {
                 GlobalFunctions.SubtractGems(gemsValue);
                 GlobalFunctions.UnlockRestaurant(currentRestaurant);
                 PlayerPrefs.SetInt("UnlockRestaurantFromPurchase", 1);
+                GameObject complete = (GameObject)Instantiate(Resources.Load("Game/UnlockRestaurantComplete"), new Vector3(0, 0, 0), Quaternion.identity);
+                complete.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
+                complete.SetActive(true);
                 PrePlayPopup.instance.showButtons();
 				SoundManager.instance.Sound_CollectGem ();
                 Destroy(gameObject);

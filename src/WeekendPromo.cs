@@ -10,6 +10,7 @@ public class WeekendPromo : MonoBehaviour {
     void Start () {
         PriceCoins.text = 1500.ToString();
         PriceGems.text = 150.ToString();
+        PriceSous.text = GameConstant.IAP_WEEKEND_PACK_PRICE;
     }
 	
 	// Update is called once per frame

@@ -369,7 +369,7 @@ public class LevelEndTests : GameTest
         }
         const string Pack = "Canvas/SousChefPack(Clone)";
         Host.Frame();
-        Assert.Equal("4500", TextOf(Pack + "/Coins"));
+        Assert.Equal(("4500", "9.99"), (TextOf(Pack + "/Coins"), TextOf(Pack + "/btn-buy/Price")));
         Assert.Equal("X3", TextOf(Pack + "/noBurnBoost"));
         int coins = GlobalFunctions.GetCoins();
         Click(Pack + "/btn-buy");

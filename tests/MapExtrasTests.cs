@@ -114,7 +114,8 @@ public class MapExtrasTests : GameTest, IDisposable
         var (coins, gems) = Wallet();
         Click("Canvas/btn-gemsiap");
         const string shop = "Canvas/GemsIAP(Clone)/";
-        Assert.Equal(new[] { "100", "1,000" }, new[] { TextOf(shop + "Gems2/Amount"), TextOf(shop + "Restaurant/Gems") });
+        Assert.Equal(new[] { "100", "1,000", "2.99", "24.99" }, new[] { TextOf(shop + "Gems2/Amount"), TextOf(shop + "Restaurant/Gems"),
+            TextOf(shop + "Gems2/btn-buy/Price"), TextOf(shop + "Restaurant/btn-buy/Price") });
         Click(shop + "Gems2/btn-buy");
         Assert.Equal((coins, gems), Wallet());
         Assert.False(PlayerPrefs.HasKey("FirstIapPurchase"));
@@ -127,16 +128,16 @@ public class MapExtrasTests : GameTest, IDisposable
     }
 
     [Theory]
-    [InlineData("StarterPack", 4000, 200, "MapPromoIap", 0)]
-    [InlineData("KitchenPack", 10000, 500, "KitchenPromoIap", 3)]
-    [InlineData("WeekendPromo", 1500, 150, "MapPromoWeekendIap", 0)]
-    public void PromoPacksOnlyAPaidAnswerGrantsAndCloses(string pack, int coins, int gems, string bought, int boosts)
+    [InlineData("StarterPack", 4000, 200, "4.99", "MapPromoIap", 0)]
+    [InlineData("KitchenPack", 10000, 500, "14.99", "KitchenPromoIap", 3)]
+    [InlineData("WeekendPromo", 1500, 150, "2.99", "MapPromoWeekendIap", 0)]
+    public void PromoPacksOnlyAPaidAnswerGrantsAndCloses(string pack, int coins, int gems, string price, string bought, int boosts)
     {
         Map();
         var before = Wallet();
         Click("Canvas/btn-" + pack.ToLowerInvariant());
         string popup = "Canvas/" + pack + "(Clone)";
-        Assert.Equal(coins.ToString(), TextOf(popup + "/Coins"));
+        Assert.Equal((coins.ToString(), price), (TextOf(popup + "/Coins"), TextOf(popup + "/btn-buy/Price")));
         Click(popup + "/btn-buy");
         Assert.Equal(before, Wallet());
         Assert.True(Active(popup));
@@ -244,7 +245,7 @@ public class MapExtrasTests : GameTest, IDisposable
         Assert.Null(Find("Canvas/RewardPopup(Clone)"));
         Click(fb + "btn-close");
         Click("Canvas/btn-fbfree");
-        Assert.Equal("Log Out", TextOf(fb + "Login/btn-login/Text"));
+        Assert.Equal(("Log Out", "Liked"), (TextOf(fb + "Login/btn-login/Text"), TextOf(fb + "Like/btn-like/Text")));
     }
 
     [Theory]
@@ -266,7 +267,10 @@ public class MapExtrasTests : GameTest, IDisposable
     public void SettingsSetSoundAndMusicVolume()
     {
         Map();
+        // A fresh install plays at full volume.
+        Assert.Equal((1f, 1f), (SoundMap.instance.MapMusic.volume, SettingSoundMusic.volumSound));
         Click("Canvas/btn-settings");
+        Assert.Equal(1f, Find("Canvas/Settings/SliderMusic").GetComponent<UnityEngine.UI.Slider>().value);
         Assert.Equal("", Do("slide Canvas/Settings/SliderMusic 0.4"));
         Assert.Equal("", Do("slide Canvas/Settings/SliderSound 0.7"));
         Assert.Equal(0.4f, SoundMap.instance.MapMusic.volume);

@@ -134,6 +134,13 @@ public class MapTests : GameTest
         Assert.True(Active(PrePlay + "PlayBtn"));
         Assert.False(Active(PrePlay + "UnlockBtn"));
 
+        // The purchase opens the unlock-complete popup with its "awesome" close.
+        Assert.True(Active("Canvas/UnlockRestaurantComplete(Clone)/BG/btn-awesome"));
+        Assert.False(Active("Canvas/UnlockRestaurantComplete(Clone)/BG/btn-open"));
+        Assert.False(PlayerPrefs.HasKey("UnlockRestaurantFromPurchase"));
+        Click("Canvas/UnlockRestaurantComplete(Clone)/BG/btn-awesome");
+        Assert.Null(Find("Canvas/UnlockRestaurantComplete(Clone)"));
+
         // Restaurant 3 costs 10000 coins and 750 gems: too few gems opens the gems shop, then too few coins the coins shop.
         Click(PrePlay + "btn-close");
         Click("Canvas/Map/Restaurant3");
@@ -144,19 +151,6 @@ public class MapTests : GameTest
         Click("Canvas/UnlockRestaurant(Clone)/BG/btn-unlock");
         Assert.True(Active("Canvas/CoinsIAP(Clone)"));
         Assert.Equal((2, 1000, 1100), (GlobalFunctions.getUnlockedRestaurant(), GlobalFunctions.GetCoins(), GlobalFunctions.GetGems()));
-
-        // Finishing restaurant 2 later unlocks 3 and shows the unlock-complete popup on the map; after a
-        // purchase it offers the "awesome" close.
-        GlobalFunctions.UnlockRestaurant(3);
-        PlayerPrefs.SetInt("NewRestaurantUnlockedPopup", 1);
-        Load("Map");
-        Host.Frame();
-        Assert.True(Active("Canvas/UnlockRestaurantComplete(Clone)/BG/btn-awesome"));
-        Assert.False(Active("Canvas/UnlockRestaurantComplete(Clone)/BG/btn-open"));
-        Assert.Equal(3, LevelsSet.getCurrentRestaurant());
-        Assert.False(PlayerPrefs.HasKey("NewRestaurantUnlockedPopup") || PlayerPrefs.HasKey("UnlockRestaurantFromPurchase"));
-        Click("Canvas/UnlockRestaurantComplete(Clone)/BG/btn-awesome");
-        Assert.Null(Find("Canvas/UnlockRestaurantComplete(Clone)"));
     }
 
     [Fact]
@@ -178,6 +172,7 @@ public class MapTests : GameTest
         Click(coke + "level2/mainItems/Button");
         Assert.Equal(2, PlayerPrefs.GetInt("CokeMachineUpgrade"));
         Assert.Equal((4000 - first.coins, 40 - first.gems), (GlobalFunctions.GetCoins(), GlobalFunctions.GetGems()));
+        Assert.Equal(first.xp + "/100", TextOf("Canvas/TopMenuMap/XPContainer/XpTxt"));
         Assert.Equal(1, PlayerPrefs.GetInt("RESTAURANT_1_MAX_KITCHEN_UPGRADES"));
         Assert.True(Active(coke + "level3") && Active(Kitchen + "Kitchen/Restaurant1/CokeMachine/level2"));
         Assert.False(Active(coke + "level2"));
@@ -264,7 +259,7 @@ public class MapTests : GameTest
         Load("Map");
         Click("Canvas/Map/Restaurant" + restaurant);
         Click(PrePlay + "UpgradeKitchenBtn");
-        int spentCoins = 0, spentGems = 0;
+        int spentCoins = 0, spentGems = 0, xp = 0;
         foreach (string item in MapScene.KitchenItems[restaurant - 1])
         {
             string panel = Kitchen + "UpgradeArea/Restaurant" + restaurant + "/" + item + "/";
@@ -275,13 +270,18 @@ public class MapTests : GameTest
                 Assert.Equal(cost.coins.ToString(), TextOf(panel + "level" + (level + 1) + "/mainItems/Coins/CoinsText"));
                 Assert.Equal(cost.gems.ToString(), TextOf(panel + "level" + (level + 1) + "/mainItems/Gems/GemsText"));
                 Click(panel + "level" + (level + 1) + "/mainItems/Button");
-                (spentCoins, spentGems) = (spentCoins + cost.coins, spentGems + cost.gems);
+                (spentCoins, spentGems, xp) = (spentCoins + cost.coins, spentGems + cost.gems, xp + cost.xp);
             }
             Assert.Equal(3, PlayerPrefs.GetInt(item + "Upgrade"));
             Assert.True(Active(panel + "level3/FullText"));
             Assert.False(Active(panel + "level3/mainItems/Button"));
         }
-        Assert.Equal((1000000 - spentCoins, 100000 - spentGems), (GlobalFunctions.GetCoins(), GlobalFunctions.GetGems()));
+        // Each upgrade adds its XP; every XP level gained pays its bonus.
+        int levelsGained = GlobalFunctions.GetGameXpLvl() - 1;
+        Assert.Equal(xp, PlayerPrefs.GetInt("GameXP"));
+        Assert.True(levelsGained > 0);
+        Assert.Equal((1000000 - spentCoins + levelsGained * GameConstant.XPCoinsLevelBonus, 100000 - spentGems + levelsGained * GameConstant.XPGemsLevelBonus),
+            (GlobalFunctions.GetCoins(), GlobalFunctions.GetGems()));
         Assert.Equal(GameConstant.RESTAURANT_MAX_KITCHEN_UPGRADES[restaurant - 1],
             PlayerPrefs.GetInt("RESTAURANT_" + restaurant + "_MAX_KITCHEN_UPGRADES"));
 
