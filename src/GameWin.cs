@@ -120,8 +120,7 @@ public class GameWin : MonoBehaviour
         {
             if (PlayerPrefsX.GetIntArray(levelx)[1] < GameSetting.Current_Stars)
             {
-                int oldStars = PlayerPrefsX.GetIntArray(levelx)[1];
-                PlayerPrefs.SetInt("Restaurant" + LevelsSet.getCurrentRestaurant() + "_Stars_" + oldStars, LevelsSet.getStarsNbrLevels(oldStars) - 1);
+                LevelsSet.setStarsNbrLevels(PlayerPrefsX.GetIntArray(levelx)[1], -1);
                 LevelsSet.setStarsNbrLevels(GameSetting.Current_Stars);
                 GlobalFunctions.AddGameXP(GameSetting.Current_XP - PlayerPrefsX.GetIntArray(levelx)[3]);
                 GlobalFunctions.AddGems(GameSetting.Current_Gems - PlayerPrefsX.GetIntArray(levelx)[4]);

@@ -85,10 +85,10 @@ public class LevelsSet : MonoBehaviour
 
     }
 
-    public static void setStarsNbrLevels(int NbrStars)
+    public static void setStarsNbrLevels(int NbrStars, int change = 1)
     {
         string StarsName = "Restaurant" + getCurrentRestaurant() + "_Stars_" + NbrStars;
-        PlayerPrefs.SetInt(StarsName, getStarsNbrLevels(NbrStars) +1);
+        PlayerPrefs.SetInt(StarsName, getStarsNbrLevels(NbrStars) + change);
     }
 
     public static int getStarsNbrLevels(int NbrStars)
