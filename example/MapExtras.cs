@@ -210,7 +210,7 @@ public static class MapExtras
         promo.FrameImage = B.Image(window, "Frame");
         promo.NewTextImage = B.Image(window, "NewText");
         promo.PromoImage = B.Add<Image>(window, "PromoImage");
-        promo.PlayBtnGameObject = B.Node(window, "PlayBtn", false);
+        promo.PlayBtnGameObject = B.Image(window, "PlayBtn", false).gameObject;
         promo.PlayBtn = B.Button(window, "PlayBtn", null, null);
         promo.PlayBtnText = B.Image(window, "PlayBtn/Text");
         promo.OkBtn = B.Button(window, "OkBtn", null, null);

@@ -30,8 +30,8 @@ public class BackgroundMusic : MonoBehaviour {
 
     public void ClickSound()
     {
-        isEnabledSound = 0;
-        PlayerPrefs.SetInt("enabledSound",1);
+        isEnabledSound = isEnabledSound > 0 ? 0 : 1;
+        PlayerPrefs.SetFloat("enabledSound",isEnabledSound);
         if (BackgroundMusic.isEnabledSound == 1)
         {
             audioSource.Play();

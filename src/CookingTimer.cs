@@ -150,10 +150,11 @@ public class CookingTimer : MonoBehaviour {
 			_timeCook += Time.deltaTime;
 			// The fill grows by 1/_timeNum per second, so with _timeNum 4 it gains 0.25 each
 			// second and is full after 4 seconds.
+			float fillBefore = imgClockFull.fillAmount;
 			imgClockFull.fillAmount += ((1f/_timeNum) * Time.deltaTime);
 			
-			// Done Cooking!
-			if (imgClockFull.fillAmount == 1f){
+			// Done Cooking! Played once, on the frame the clock fills up.
+			if (imgClockFull.fillAmount == 1f && fillBefore < 1f){
 				audio.clip = sound_done;
 				audio.loop = false;
 				audio.volume = SettingSoundMusic.volumSound;

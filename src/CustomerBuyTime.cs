@@ -55,7 +55,6 @@ public class CustomerBuyTime : MonoBehaviour {
 			ShowOptions options = new ShowOptions ();
 			options.resultCallback = HandleShowResult;
 			Advertisement.Show ("rewardedVideo", options);
-			GlobalFunctions.AddCustomerBuyTimeVideo (1);
 		}
 	}
 
@@ -162,6 +161,7 @@ public class CustomerBuyTime : MonoBehaviour {
 	public void HandleShowResult (ShowResult result) {
 		if (result == ShowResult.Finished) {
 			Debug.Log ("Video completed - Offer a reward to the player");
+			GlobalFunctions.AddCustomerBuyTimeVideo (1);
 			continueGame ();
 		} else if (result == ShowResult.Skipped) {
 			Debug.LogWarning ("Video was skipped - Do NOT reward the player");

@@ -115,12 +115,12 @@ public class FBFree : MonoBehaviour {
 	  if (result.Cancelled || !string.IsNullOrEmpty(result.Error)) {
 		 Debug.Log("ShareLink Error: " + result.Error);
 	  }
-	  else if (!string.IsNullOrEmpty(result.PostId)) {
-		 // Print post identifier of the shared content
-		 Debug.Log(result.PostId);
-	  }
 	  else {
-		 // Share succeeded without postID
+		 if (!string.IsNullOrEmpty(result.PostId)) {
+			// Print post identifier of the shared content
+			Debug.Log(result.PostId);
+		 }
+		 // Share succeeded, with or without a post id
 		 if (PlayerPrefs.GetInt("FB_ALREADY_SHARED") != 1) {
 			GlobalFunctions.AddCoins(300);
 			GlobalFunctions.AddGems(2);

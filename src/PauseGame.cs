@@ -19,6 +19,7 @@ public class PauseGame : MonoBehaviour
         
         GameSetting._gameState = GameSetting.GameState.isPlaying;
         Time.timeScale = 1;
+        BackgroundMusic.Instance.audioSource.UnPause();
         
         SoundManager.instance.SoundButtonClick();
 

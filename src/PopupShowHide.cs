@@ -23,7 +23,7 @@ public class PopupShowHide : MonoBehaviour {
         var itemInst = (GameObject)Instantiate(PopupToShow, new Vector3(0,0,0), Quaternion.identity);
         // Passing false keeps the prefab's local layout relative to the Canvas.
         itemInst.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
-        PopupToShow.SetActive(true);
+        itemInst.SetActive(true);
     }
 
     public void showWithoutInstance()

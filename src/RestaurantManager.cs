@@ -214,7 +214,6 @@ public class RestaurantManager : MonoBehaviour
         {
             Invoke("InitChar", 1);
         }
-        idSpawnpoint++;
         randomCustomerNbr++;
         if (randomCustomerNbr >= Customers.Length)
         {
@@ -317,10 +316,12 @@ public class RestaurantManager : MonoBehaviour
                 {
                     GameSetting.gameLoseType = 2;
                     showGameLosePopup();
+                    return;
                 }
                 else if (GameSetting.STAR1 <= GameSetting.Current_Coins)
                 {
                     showGameWinPopup();
+                    return;
                 }
             }
         }

@@ -15,6 +15,10 @@ public class SoundGame : MonoBehaviour
     {
         if (GameSetting._gameState == GameSetting.GameState.isPause)
         {
+            MapMusic.Pause();
+        }
+        else
+        {
             MapMusic.UnPause();
         }
     }

@@ -64,7 +64,7 @@ public class TappableItems : MonoBehaviour
                         GameObject currentItem = item.gameObject;
                         currentItem.GetComponent<Image>().sprite = currentItem.GetComponent<TappableCookedItem>().initialImage;
                         currentItem.SetActive(true);
-                        if (currentItem.transform.Find("Clock").gameObject != null) {
+                        if (currentItem.transform.Find("Clock") != null) {
                             currentItem.transform.Find("Clock").gameObject.SetActive(true);
                         }
                         if (GameSetting.burnBoostActive)
@@ -92,7 +92,7 @@ public class TappableItems : MonoBehaviour
                 {
                     ItemsToShow[i].gameObject.transform.Find("Clock").gameObject.SetActive(true);
                 }
-                if (this.GetComponent<Animation>() != null)
+                if (animation != null)
                 {
                     animation.Play(string.Empty);
                     animation.Play(this.GetComponent<Animation>().clip.name);

@@ -29,7 +29,7 @@ public class TopMenuMap : MonoBehaviour
             GameObject KitchenUpgradesPopup = Resources.Load("Game/KitchenUpgrades") as GameObject;
             GameObject KitchenUpgradesPopupInstance = Instantiate(KitchenUpgradesPopup, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
             KitchenUpgradesPopupInstance.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
-            KitchenUpgradesPopup.SetActive(true);
+            KitchenUpgradesPopupInstance.SetActive(true);
         }
 
         if (sceneName == "Map")
@@ -42,21 +42,21 @@ public class TopMenuMap : MonoBehaviour
                     GameObject promoPopup = Resources.Load("Game/WeekendPromo") as GameObject;
                     GameObject promoPopupInstance = Instantiate(promoPopup, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
                     promoPopupInstance.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
-                    promoPopup.SetActive(true);
+                    promoPopupInstance.SetActive(true);
                 }
                 else if (UnityEngine.Random.value < 0.2 && !PlayerPrefs.HasKey("MapPromoIap") && !TutorialController.isTutorial)
                 {
                     GameObject promoPopup = Resources.Load("Game/StarterPack") as GameObject;
                     GameObject promoPopupInstance = Instantiate(promoPopup, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
                     promoPopupInstance.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
-                    promoPopup.SetActive(true);
+                    promoPopupInstance.SetActive(true);
                 }
                 else if (UnityEngine.Random.value < 0.2 && !PlayerPrefs.HasKey("KitchenPromoIap") && !TutorialController.isTutorial)
                 {
                     GameObject promoPopup = Resources.Load("Game/KitchenPack") as GameObject;
                     GameObject promoPopupInstance = Instantiate(promoPopup, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
                     promoPopupInstance.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
-                    promoPopup.SetActive(true);
+                    promoPopupInstance.SetActive(true);
                 }
 
                 Debug.Log(UnityEngine.Random.value);
@@ -68,7 +68,7 @@ public class TopMenuMap : MonoBehaviour
             GameObject popup = Resources.Load("Game/UnlockRestaurantComplete") as GameObject;
             GameObject instance = Instantiate(popup, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
             instance.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
-            popup.SetActive(true);
+            instance.SetActive(true);
         }
 
         updateCoinsGemsXp();

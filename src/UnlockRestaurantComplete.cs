@@ -36,7 +36,7 @@ public class UnlockRestaurantComplete : MonoBehaviour {
         SoundManager.instance.SoundButtonClick();       
         GameObject popup = (GameObject)Instantiate(PopupToShow, new Vector3(0, 0, 0), Quaternion.identity);
         popup.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
-        PopupToShow.SetActive(true);
+        popup.SetActive(true);
         Destroy(gameObject);
     }
     public void showRestaurantImage()

@@ -59,7 +59,6 @@ public class WatchVideo : MonoBehaviour
             ShowOptions options = new ShowOptions();
             options.resultCallback = HandleShowResult;
             Advertisement.Show("rewardedVideo", options);
-            GlobalFunctions.AddRewardedVideo(1);
         }
         Destroy(gameObject);
     }
@@ -68,6 +67,7 @@ public class WatchVideo : MonoBehaviour
         if (result == ShowResult.Finished)
         {
             Debug.Log("Video completed - Offer a reward to the player");
+            GlobalFunctions.AddRewardedVideo(1);
             GlobalFunctions.AddCoins(200);
             GlobalFunctions.AddGems(2);
         }

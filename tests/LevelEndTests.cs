@@ -317,12 +317,19 @@ public class LevelEndTests : GameTest
     public void PauseStopsTheGameAndContinuesReplaysOrGoesToTheMap()
     {
         Play(1, 2);
+        // The sound toggle turns the music on; the pause holds it and continuing plays it again.
+        AudioSource music = BackgroundMusic.Instance.audioSource;
+        Assert.False(music.isPlaying);
+        BackgroundMusic.Instance.ClickSound();
+        Assert.True(music.isPlaying);
         Click("Canvas/btnPause");
+        Assert.False(music.isPlaying);
         Assert.True(Active("Canvas/PauseGame"));
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal(GameSetting.GameState.isPause, GameSetting._gameState);
         Click("Canvas/PauseGame/btnContinue");
         Host.Frame();
+        Assert.True(music.isPlaying);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(GameSetting.GameState.isPlaying, GameSetting._gameState);
         Assert.False(Active("Canvas/PauseGame"));
@@ -330,6 +337,10 @@ public class LevelEndTests : GameTest
         Assert.True(Active("Canvas/PauseGame"));
         Click("Canvas/PauseGame/btnContinue");
         Play(1, 2);
+        // The toggle's setting is kept: the reloaded level plays music until it is toggled off.
+        Assert.True(BackgroundMusic.Instance.audioSource.isPlaying);
+        BackgroundMusic.Instance.ClickSound();
+        Assert.False(BackgroundMusic.Instance.audioSource.isPlaying);
         Click("Canvas/btnPause");
         Click("Canvas/PauseGame/btnReplay");
         Host.Frame();

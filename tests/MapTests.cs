@@ -52,6 +52,8 @@ public class MapTests : GameTest
         PlayerPrefs.SetInt("Restaurant1_totalGems", 12);
         PlayerPrefs.SetInt("Restaurant1_totalCustomers", 56);
         PlayerPrefs.SetInt("Restaurant1_totalDishes", 78);
+        // A popup saved inactive in its prefab still shows.
+        Resources.Load<GameObject>("Game/PrePlay").SetActive(false);
         Load("Map");
 
         Click("Canvas/Map/Restaurant1");
@@ -318,6 +320,9 @@ public class MapTests : GameTest
         Returning();
         GlobalFunctions.UnlockRestaurant(2);
         PlayerPrefs.SetInt("NewRestaurantUnlockedPopup", 1);
+        // Popups saved inactive in their prefabs still show.
+        Resources.Load<GameObject>("Game/UnlockRestaurantComplete").SetActive(false);
+        Resources.Load<GameObject>("Game/PrePlay").SetActive(false);
         Load("Map");
         Host.Frame();
         Assert.True(Active("Canvas/UnlockRestaurantComplete(Clone)/BG/btn-open"));

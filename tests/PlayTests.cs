@@ -145,6 +145,8 @@ public class PlayTests : GameTest
     {
         Returning(1, 4);
         Play(1);
+        // A tap with a legacy Animation and no Animator still sets out its plate.
+        Find(Kitchen + "BurgerBunTap").AddComponent<Animation>();
         Click(Kitchen + "BurgerBunTap");
         Click(Kitchen + "Tomato");
         Assert.Equal(0, Plate("BurgerDish1").levelNumber);

@@ -113,6 +113,10 @@ namespace Velnotia.CrossPromo {
                     this.OkBtn.onClick.AddListener (action);
                     this.PromoImage.sprite = Utils.GetPromoSprite ();
                     this.PromoImage.GetComponent<Image> ().color = new Color (255, 255, 255, 255);
+                    this.FrameImage.color = descriptor.FrameColor;
+                    this.NewTextImage.color = descriptor.NewTextColor;
+                    this.PlayBtn.GetComponent<Image> ().color = descriptor.PlayBtnColor;
+                    this.PlayBtnText.color = descriptor.PlayBtnTextColor;
                     if (showPopupNow && !showPopupAlreadyOpened && !TutorialController.isTutorial) {
                         this.showPopup ();
                     }
