@@ -44,41 +44,41 @@ public class CoinsGemsPopup : MonoBehaviour {
     // Use this for initialization
     void Start () {
         if (coins1Text) {
-            coins1Text.text = GlobalFunctions.FormatAmount(1000);
+            coins1Text.text = GlobalFunctions.FormatAmount(GameConstant.IAP_COINS1_VALUE);
             coins1Price.text = GameConstant.IAP_COINS1_PRICE;
         }
 
         if (coins2Text) {
-            coins2Text.text = GlobalFunctions.FormatAmount(2000);
+            coins2Text.text = GlobalFunctions.FormatAmount(GameConstant.IAP_COINS2_VALUE);
             coins2Price.text = GameConstant.IAP_COINS2_PRICE;
         }
 
         if (coins3Text) {
-            coins3Text.text = GlobalFunctions.FormatAmount(3000);
+            coins3Text.text = GlobalFunctions.FormatAmount(GameConstant.IAP_COINS3_VALUE);
             coins3Price.text = GameConstant.IAP_COINS3_PRICE;
         }
 
         if (gems1Text) {
-            gems1Text.text = GlobalFunctions.FormatAmount(50);
+            gems1Text.text = GlobalFunctions.FormatAmount(GameConstant.IAP_GEMS1_VALUE);
             gems1Price.text = GameConstant.IAP_GEMS1_PRICE;
         }
 
         if (gems2Text) {
-            gems2Text.text = GlobalFunctions.FormatAmount(100);
+            gems2Text.text = GlobalFunctions.FormatAmount(GameConstant.IAP_GEMS2_VALUE);
             gems2Price.text = GameConstant.IAP_GEMS2_PRICE;
         }
 
         if (gems3Text) {
-            gems3Text.text = GlobalFunctions.FormatAmount(200);
+            gems3Text.text = GlobalFunctions.FormatAmount(GameConstant.IAP_GEMS3_VALUE);
             gems3Price.text = GameConstant.IAP_GEMS3_PRICE;
         }
 
-        kitchenCoinsText.text = GlobalFunctions.FormatAmount(10000);
-        kitchenGemsText.text = GlobalFunctions.FormatAmount(500);
-        restaurantCoinsText.text = GlobalFunctions.FormatAmount(20000);
-        restaurantGemsText.text = GlobalFunctions.FormatAmount(1000);
-        megachefCoinsText.text = GlobalFunctions.FormatAmount(40000);
-        megachefGemsText.text = GlobalFunctions.FormatAmount(2500);
+        kitchenCoinsText.text = GlobalFunctions.FormatAmount(GameConstant.IAP_KITCHEN_PACK_COINS_VALUE);
+        kitchenGemsText.text = GlobalFunctions.FormatAmount(GameConstant.IAP_KITCHEN_PACK_GEMS_VALUE);
+        restaurantCoinsText.text = GlobalFunctions.FormatAmount(GameConstant.IAP_RESTAURANT_PACK_COINS_VALUE);
+        restaurantGemsText.text = GlobalFunctions.FormatAmount(GameConstant.IAP_RESTAURANT_PACK_GEMS_VALUE);
+        megachefCoinsText.text = GlobalFunctions.FormatAmount(GameConstant.IAP_MEGACHEF_PACK_COINS_VALUE);
+        megachefGemsText.text = GlobalFunctions.FormatAmount(GameConstant.IAP_MEGACHEF_PACK_GEMS_VALUE);
         kitchenPrice.text = GameConstant.IAP_KITCHEN_PACK_PRICE;
         restaurantPrice.text = GameConstant.IAP_RESTAURANT_PACK_PRICE;
         megachefPrice.text = GameConstant.IAP_MEGACHEF_PACK_PRICE;
@@ -106,53 +106,53 @@ public class CoinsGemsPopup : MonoBehaviour {
 
 			switch (product.definition.id)
 			{
-				case "com.cook.cookinggamespro.gems1":
-					GlobalFunctions.AddGems(50);
-					Debug.Log("You Got " + 50);
+				case GameConstant.IAP_GEMS1:
+					GlobalFunctions.AddGems(GameConstant.IAP_GEMS1_VALUE);
+					Debug.Log("You Got " + GameConstant.IAP_GEMS1_VALUE);
 					break;
-				case "com.cook.cookinggamespro.gems2":
-					GlobalFunctions.AddGems(100);
-					Debug.Log("You Got " + 100);
+				case GameConstant.IAP_GEMS2:
+					GlobalFunctions.AddGems(GameConstant.IAP_GEMS2_VALUE);
+					Debug.Log("You Got " + GameConstant.IAP_GEMS2_VALUE);
 					break;
-				case "com.cook.cookinggamespro.gems3":
-					GlobalFunctions.AddGems(200);
-					Debug.Log("You Got " + 200);
+				case GameConstant.IAP_GEMS3:
+					GlobalFunctions.AddGems(GameConstant.IAP_GEMS3_VALUE);
+					Debug.Log("You Got " + GameConstant.IAP_GEMS3_VALUE);
 					break;
-				case "com.cook.cookinggamespro.coins1":
-					GlobalFunctions.AddCoins(1000);
-					Debug.Log("You Got " + 1000);
+				case GameConstant.IAP_COINS1:
+					GlobalFunctions.AddCoins(GameConstant.IAP_COINS1_VALUE);
+					Debug.Log("You Got " + GameConstant.IAP_COINS1_VALUE);
 					break;
-				case "com.cook.cookinggamespro.coins2":
-					GlobalFunctions.AddCoins(2000);
-					Debug.Log("You Got " + 2000);
+				case GameConstant.IAP_COINS2:
+					GlobalFunctions.AddCoins(GameConstant.IAP_COINS2_VALUE);
+					Debug.Log("You Got " + GameConstant.IAP_COINS2_VALUE);
 					break;
-				case "com.cook.cookinggamespro.coins3":
-					GlobalFunctions.AddCoins(3000);
-					Debug.Log("You Got " + 3000);
+				case GameConstant.IAP_COINS3:
+					GlobalFunctions.AddCoins(GameConstant.IAP_COINS3_VALUE);
+					Debug.Log("You Got " + GameConstant.IAP_COINS3_VALUE);
 					break;
-				case "com.cook.cookinggamespro.beginnerpack":
-					GlobalFunctions.AddCoins(4000);
-					GlobalFunctions.AddGems(200);
-					Debug.Log("You Got " + 4000);
-					Debug.Log("You Got " + 200);
+				case GameConstant.IAP_BEGINNER_PACK:
+					GlobalFunctions.AddCoins(GameConstant.IAP_BEGINNER_PACK_COINS_VALUE);
+					GlobalFunctions.AddGems(GameConstant.IAP_BEGINNER_PACK_GEMS_VALUE);
+					Debug.Log("You Got " + GameConstant.IAP_BEGINNER_PACK_COINS_VALUE);
+					Debug.Log("You Got " + GameConstant.IAP_BEGINNER_PACK_GEMS_VALUE);
 					break;
-				case "com.cook.cookinggamespro.kitchenpack":
-					GlobalFunctions.AddCoins(10000);
-					GlobalFunctions.AddGems(500);
-					Debug.Log("You Got " + 10000);
-					Debug.Log("You Got " + 500);
+				case GameConstant.IAP_KITCHEN_PACK:
+					GlobalFunctions.AddCoins(GameConstant.IAP_KITCHEN_PACK_COINS_VALUE);
+					GlobalFunctions.AddGems(GameConstant.IAP_KITCHEN_PACK_GEMS_VALUE);
+					Debug.Log("You Got " + GameConstant.IAP_KITCHEN_PACK_COINS_VALUE);
+					Debug.Log("You Got " + GameConstant.IAP_KITCHEN_PACK_GEMS_VALUE);
 					break;
-				case "com.cook.cookinggamespro.restaurantpack":
-					GlobalFunctions.AddCoins(20000);
-					GlobalFunctions.AddGems(1000);
-					Debug.Log("You Got " + 20000);
-					Debug.Log("You Got " + 1000);
+				case GameConstant.IAP_RESTAURANT_PACK:
+					GlobalFunctions.AddCoins(GameConstant.IAP_RESTAURANT_PACK_COINS_VALUE);
+					GlobalFunctions.AddGems(GameConstant.IAP_RESTAURANT_PACK_GEMS_VALUE);
+					Debug.Log("You Got " + GameConstant.IAP_RESTAURANT_PACK_COINS_VALUE);
+					Debug.Log("You Got " + GameConstant.IAP_RESTAURANT_PACK_GEMS_VALUE);
 					break;
-				case "com.cook.cookinggamespro.megachefpack":
-					GlobalFunctions.AddCoins(40000);
-					GlobalFunctions.AddGems(2500);
-					Debug.Log("You Got " + 40000);
-					Debug.Log("You Got " + 2500);
+				case GameConstant.IAP_MEGACHEF_PACK:
+					GlobalFunctions.AddCoins(GameConstant.IAP_MEGACHEF_PACK_COINS_VALUE);
+					GlobalFunctions.AddGems(GameConstant.IAP_MEGACHEF_PACK_GEMS_VALUE);
+					Debug.Log("You Got " + GameConstant.IAP_MEGACHEF_PACK_COINS_VALUE);
+					Debug.Log("You Got " + GameConstant.IAP_MEGACHEF_PACK_GEMS_VALUE);
 					break;
 				
 

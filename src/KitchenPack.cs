@@ -14,13 +14,12 @@ public class KitchenPack : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-		PriceCoins.text = (10000).ToString();
-		PriceGems.text = (500).ToString();
+		PriceCoins.text = GameConstant.IAP_KITCHEN_PACK_COINS_VALUE.ToString();
+		PriceGems.text = GameConstant.IAP_KITCHEN_PACK_GEMS_VALUE.ToString();
 		PriceSous.text = GameConstant.IAP_KITCHEN_PACK_PRICE;
-		string storeCode = "X"+3;
-		fastCookBoostTxt.text = storeCode;
-		profitBoostTxt.text = storeCode;
-		noBurnBoostTxt.text = storeCode;
+		fastCookBoostTxt.text = "X" + GameConstant.IAP_KITCHEN_PACK_BOOSTERS_VALUE;
+		profitBoostTxt.text = "X" + GameConstant.IAP_KITCHEN_PACK_BOOSTERS_VALUE;
+		noBurnBoostTxt.text = "X" + GameConstant.IAP_KITCHEN_PACK_BOOSTERS_VALUE;
 	}
 
 
@@ -50,15 +49,15 @@ public class KitchenPack : MonoBehaviour {
 			switch (product.definition.id)
 
 			{
-				case "com.cook.cookinggamespro.kitchenpack":
-					GlobalFunctions.AddCoins(10000);
-					GlobalFunctions.AddGems(500);
-					PlayerPrefs.SetInt("noBurnBoost", PlayerPrefs.GetInt("noBurnBoost")+3 );
-					PlayerPrefs.SetInt("profitBoost", PlayerPrefs.GetInt("profitBoost") + 3);
-					PlayerPrefs.SetInt("fastCookBoost", PlayerPrefs.GetInt("fastCookBoost") + 3);
-					Debug.Log("You Got "+3);
-					Debug.Log("You Got " + 3);
-					Debug.Log("You Got " + 3);
+				case GameConstant.IAP_KITCHEN_PACK:
+					GlobalFunctions.AddCoins(GameConstant.IAP_KITCHEN_PACK_COINS_VALUE);
+					GlobalFunctions.AddGems(GameConstant.IAP_KITCHEN_PACK_GEMS_VALUE);
+					PlayerPrefs.SetInt("noBurnBoost", PlayerPrefs.GetInt("noBurnBoost") + GameConstant.IAP_KITCHEN_PACK_BOOSTERS_VALUE);
+					PlayerPrefs.SetInt("profitBoost", PlayerPrefs.GetInt("profitBoost") + GameConstant.IAP_KITCHEN_PACK_BOOSTERS_VALUE);
+					PlayerPrefs.SetInt("fastCookBoost", PlayerPrefs.GetInt("fastCookBoost") + GameConstant.IAP_KITCHEN_PACK_BOOSTERS_VALUE);
+					Debug.Log("You Got " + GameConstant.IAP_KITCHEN_PACK_BOOSTERS_VALUE);
+					Debug.Log("You Got " + GameConstant.IAP_KITCHEN_PACK_BOOSTERS_VALUE);
+					Debug.Log("You Got " + GameConstant.IAP_KITCHEN_PACK_BOOSTERS_VALUE);
 					PlayerPrefs.SetInt("KitchenPromoIap", 1);
 					Destroy(gameObject);
 					break;

@@ -13,13 +13,12 @@ public class SousChefPack : MonoBehaviour {
 
 
     void Start () {
-        PriceCoins.text = 4500.ToString();
-        PriceGems.text = 450.ToString();
+        PriceCoins.text = GameConstant.IAP_SOUSCHEF_PACK_COINS_VALUE.ToString();
+        PriceGems.text = GameConstant.IAP_SOUSCHEF_PACK_GEMS_VALUE.ToString();
         PriceSous.text = GameConstant.IAP_SOUSCHEF_PACK_PRICE;
-        int despice = 3;
-        fastCookBoostTxt.text = "X" + despice;
-        profitBoostTxt.text = "X" + despice;
-        noBurnBoostTxt.text = "X" + despice;
+        fastCookBoostTxt.text = "X" + GameConstant.IAP_SOUSCHEF_PACK_BOOSTERS_VALUE;
+        profitBoostTxt.text = "X" + GameConstant.IAP_SOUSCHEF_PACK_BOOSTERS_VALUE;
+        noBurnBoostTxt.text = "X" + GameConstant.IAP_SOUSCHEF_PACK_BOOSTERS_VALUE;
         
     }
 
@@ -45,15 +44,15 @@ public class SousChefPack : MonoBehaviour {
             switch (product.definition.id)
             {
               
-                case "com.cook.cookinggamespro.souschefpack":
-                    GlobalFunctions.AddCoins(4500);
-                    GlobalFunctions.AddGems(450);
-                    PlayerPrefs.SetInt("noBurnBoost", PlayerPrefs.GetInt("noBurnBoost") + 3);
-                    PlayerPrefs.SetInt("profitBoost", PlayerPrefs.GetInt("profitBoost") + 3);
-                    PlayerPrefs.SetInt("fastCookBoost", PlayerPrefs.GetInt("fastCookBoost") + 3);
-                    Debug.Log("You Got " + 4500);
-                    Debug.Log("You Got " + 450);
-                    Debug.Log("You Got " + 3);
+                case GameConstant.IAP_SOUSCHEF_PACK:
+                    GlobalFunctions.AddCoins(GameConstant.IAP_SOUSCHEF_PACK_COINS_VALUE);
+                    GlobalFunctions.AddGems(GameConstant.IAP_SOUSCHEF_PACK_GEMS_VALUE);
+                    PlayerPrefs.SetInt("noBurnBoost", PlayerPrefs.GetInt("noBurnBoost") + GameConstant.IAP_SOUSCHEF_PACK_BOOSTERS_VALUE);
+                    PlayerPrefs.SetInt("profitBoost", PlayerPrefs.GetInt("profitBoost") + GameConstant.IAP_SOUSCHEF_PACK_BOOSTERS_VALUE);
+                    PlayerPrefs.SetInt("fastCookBoost", PlayerPrefs.GetInt("fastCookBoost") + GameConstant.IAP_SOUSCHEF_PACK_BOOSTERS_VALUE);
+                    Debug.Log("You Got " + GameConstant.IAP_SOUSCHEF_PACK_COINS_VALUE);
+                    Debug.Log("You Got " + GameConstant.IAP_SOUSCHEF_PACK_GEMS_VALUE);
+                    Debug.Log("You Got " + GameConstant.IAP_SOUSCHEF_PACK_BOOSTERS_VALUE);
                     PlayerPrefs.SetInt("WinPromoIap", 1);
                     Destroy(gameObject);
                     break;

@@ -8,8 +8,8 @@ public class StarterPack : MonoBehaviour {
     public Text PriceStarter;
     // Use this for initialization
     void Start () {
-        PriceCoins.text = 4000.ToString();
-        PriceGems.text = 200.ToString();
+        PriceCoins.text = GameConstant.IAP_BEGINNER_PACK_COINS_VALUE.ToString();
+        PriceGems.text = GameConstant.IAP_BEGINNER_PACK_GEMS_VALUE.ToString();
         PriceStarter.text = GameConstant.IAP_BEGINNER_PACK_PRICE;
     }
 	
@@ -35,11 +35,11 @@ public class StarterPack : MonoBehaviour {
             switch (product.definition.id)
             {
                 // Consumable Purchase
-                case "com.cook.cookinggamespro.beginnerpack":
-                    GlobalFunctions.AddCoins(4000);
-                    GlobalFunctions.AddGems(200);
-                    Debug.Log("You Got " + 4000);
-                    Debug.Log("You Got " + 200);
+                case GameConstant.IAP_BEGINNER_PACK:
+                    GlobalFunctions.AddCoins(GameConstant.IAP_BEGINNER_PACK_COINS_VALUE);
+                    GlobalFunctions.AddGems(GameConstant.IAP_BEGINNER_PACK_GEMS_VALUE);
+                    Debug.Log("You Got " + GameConstant.IAP_BEGINNER_PACK_COINS_VALUE);
+                    Debug.Log("You Got " + GameConstant.IAP_BEGINNER_PACK_GEMS_VALUE);
                     PlayerPrefs.SetInt("MapPromoIap", 1);
                     Destroy(gameObject);
                     break;

@@ -8,8 +8,8 @@ public class WeekendPromo : MonoBehaviour {
     public Text PriceSous;
     // Use this for initialization
     void Start () {
-        PriceCoins.text = 1500.ToString();
-        PriceGems.text = 150.ToString();
+        PriceCoins.text = GameConstant.IAP_WEEKEND_PACK_COINS_VALUE.ToString();
+        PriceGems.text = GameConstant.IAP_WEEKEND_PACK_GEMS_VALUE.ToString();
         PriceSous.text = GameConstant.IAP_WEEKEND_PACK_PRICE;
     }
 	
@@ -28,11 +28,11 @@ public class WeekendPromo : MonoBehaviour {
             }
             switch (product.definition.id)
             {                
-                case "com.cook.cookinggamespro.weekendpromo":
-                    GlobalFunctions.AddCoins(1500);
-                    GlobalFunctions.AddGems(150);
-                    Debug.Log("You Got " + 1500);
-                    Debug.Log("You Got " + 150);
+                case GameConstant.IAP_WEEKEND_PACK:
+                    GlobalFunctions.AddCoins(GameConstant.IAP_WEEKEND_PACK_COINS_VALUE);
+                    GlobalFunctions.AddGems(GameConstant.IAP_WEEKEND_PACK_GEMS_VALUE);
+                    Debug.Log("You Got " + GameConstant.IAP_WEEKEND_PACK_COINS_VALUE);
+                    Debug.Log("You Got " + GameConstant.IAP_WEEKEND_PACK_GEMS_VALUE);
                     PlayerPrefs.SetInt("MapPromoWeekendIap", 1);
                     Destroy(gameObject);
                     break;
