@@ -20,14 +20,14 @@ public class FBFree : MonoBehaviour {
 
    // Start is called before the first frame update
    void Start() {
-	  coinsLike.text = "200" + string.Empty;
-	  coinsShare.text = "300" + string.Empty;
-	  coinsLogin.text = "100" + string.Empty;
-	  coinsInvite.text = "400" + string.Empty;
-	  gemsLike.text = "2" + string.Empty;
-	  gemsShare.text = "2" + string.Empty;
-	  gemsLogin.text = "1" + string.Empty;
-	  gemsInvite.text = "2" + string.Empty;
+	  coinsLike.text = GameConstant.FB_LIKE_COINS + string.Empty;
+	  coinsShare.text = GameConstant.FB_SHARE_COINS + string.Empty;
+	  coinsLogin.text = GameConstant.FB_CONNECT_COINS + string.Empty;
+	  coinsInvite.text = GameConstant.FB_INVITE_COINS + string.Empty;
+	  gemsLike.text = GameConstant.FB_LIKE_GEMS + string.Empty;
+	  gemsShare.text = GameConstant.FB_SHARE_GEMS + string.Empty;
+	  gemsLogin.text = GameConstant.FB_CONNECT_GEMS + string.Empty;
+	  gemsInvite.text = GameConstant.FB_INVITE_GEMS + string.Empty;
 
 	  if (FB.IsLoggedIn) {
 		 LoginBtn.GetComponent<Text>().text = "Log Out";
@@ -60,10 +60,10 @@ public class FBFree : MonoBehaviour {
 	  SoundManager.instance.SoundButtonClick();
 	  if (PlayerPrefs.GetInt("FB_ALREADY_LIKED") != 1) {
 		 Application.OpenURL("https://www.facebook.com/ExampleGamePage/");
-		 GlobalFunctions.AddCoins(200);
-		 GlobalFunctions.AddGems(2);
+		 GlobalFunctions.AddCoins(GameConstant.FB_LIKE_COINS);
+		 GlobalFunctions.AddGems(GameConstant.FB_LIKE_GEMS);
 		 TopMenuMap.instance.updateCoinsGemsXp();
-		 this.openRewardModal(200, 2);
+		 this.openRewardModal(GameConstant.FB_LIKE_COINS, GameConstant.FB_LIKE_GEMS);
 	  }
 	  PlayerPrefs.SetInt("FB_ALREADY_LIKED", 1);
    }
@@ -91,9 +91,9 @@ public class FBFree : MonoBehaviour {
 		 }
 
 		 if (PlayerPrefs.GetInt("FB_ALREADY_LOGGED_IN") != 1) {
-			GlobalFunctions.AddCoins(100);
-			GlobalFunctions.AddGems(1);
-			this.openRewardModal(100, 1);
+			GlobalFunctions.AddCoins(GameConstant.FB_CONNECT_COINS);
+			GlobalFunctions.AddGems(GameConstant.FB_CONNECT_GEMS);
+			this.openRewardModal(GameConstant.FB_CONNECT_COINS, GameConstant.FB_CONNECT_GEMS);
 		 }
 		 PlayerPrefs.SetInt("FB_ALREADY_LOGGED_IN", 1);
 	  }
@@ -122,9 +122,9 @@ public class FBFree : MonoBehaviour {
 		 }
 		 // Share succeeded, with or without a post id
 		 if (PlayerPrefs.GetInt("FB_ALREADY_SHARED") != 1) {
-			GlobalFunctions.AddCoins(300);
-			GlobalFunctions.AddGems(2);
-			this.openRewardModal(300, 2);
+			GlobalFunctions.AddCoins(GameConstant.FB_SHARE_COINS);
+			GlobalFunctions.AddGems(GameConstant.FB_SHARE_GEMS);
+			this.openRewardModal(GameConstant.FB_SHARE_COINS, GameConstant.FB_SHARE_GEMS);
 		 }
 		 PlayerPrefs.SetInt("FB_ALREADY_SHARED", 1);
 		 Debug.Log("ShareLink success!");
@@ -143,9 +143,9 @@ public class FBFree : MonoBehaviour {
 		null,
 		 (IAppRequestResult result) => {
 			 if ((PlayerPrefs.GetInt("FB_ALREADY_APP_REQUESTED") != 1) && (result.RawResult != string.Empty)) {
-				GlobalFunctions.AddCoins(400);
-				GlobalFunctions.AddGems(2);
-				this.openRewardModal(400, 2);
+				GlobalFunctions.AddCoins(GameConstant.FB_INVITE_COINS);
+				GlobalFunctions.AddGems(GameConstant.FB_INVITE_GEMS);
+				this.openRewardModal(GameConstant.FB_INVITE_COINS, GameConstant.FB_INVITE_GEMS);
 				Debug.Log(result.RawResult);
 			 }
 			 PlayerPrefs.SetInt("FB_ALREADY_APP_REQUESTED", 1);

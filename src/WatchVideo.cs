@@ -16,14 +16,14 @@ public class WatchVideo : MonoBehaviour
 
     void Start()
     {
-        coins.text = 200 + "";
-        gems.text = 2 + "";
+        coins.text = GameConstant.REWARDED_COINS + "";
+        gems.text = GameConstant.REWARDED_GEMS + "";
         if (GlobalFunctions.GetRewardedVideo() >= 3)
         {
 
             int hours = 2;
-            double Deference = 2.00f - GlobalFunctions.checkRewardedVideoHoursPassed();
-            if (Deference <= 1.00f)
+            double hoursLeft = 2.00f - GlobalFunctions.checkRewardedVideoHoursPassed();
+            if (hoursLeft <= 1.00f)
             {
                 hours = 1;
             }
@@ -68,8 +68,8 @@ public class WatchVideo : MonoBehaviour
         {
             Debug.Log("Video completed - Offer a reward to the player");
             GlobalFunctions.AddRewardedVideo(1);
-            GlobalFunctions.AddCoins(200);
-            GlobalFunctions.AddGems(2);
+            GlobalFunctions.AddCoins(GameConstant.REWARDED_COINS);
+            GlobalFunctions.AddGems(GameConstant.REWARDED_GEMS);
         }
         else if (result == ShowResult.Skipped)
         {
