@@ -73,7 +73,7 @@ public class MissionPopup : MonoBehaviour
 
     public void ShowBoosters()
     {
-        if (5 <= GameSetting.currentLevel || GameSetting.currentRestaurant > 1)
+        if (GameConstant.noBurnBoostLevelShow <= GameSetting.currentLevel || GameSetting.currentRestaurant > 1)
         {
             noBurnBoost.transform.Find("Locker").gameObject.SetActive(false);
             if (PlayerPrefs.GetInt("noBurnBoost") > 0)
@@ -84,11 +84,11 @@ public class MissionPopup : MonoBehaviour
             }
             else
             {
-                noBurnBoost.transform.Find("btn-buy/cost").GetComponent<Text>().text = 20.ToString();
+                noBurnBoost.transform.Find("btn-buy/cost").GetComponent<Text>().text = GameConstant.noBurnBoostGemCost.ToString();
                 noBurnBoost.transform.Find("btn-buy").gameObject.SetActive(true);
             }
         }
-        if (6 <= GameSetting.currentLevel || GameSetting.currentRestaurant > 1)
+        if (GameConstant.profitBoostLevelShow <= GameSetting.currentLevel || GameSetting.currentRestaurant > 1)
         {
             profitBoost.transform.Find("Locker").gameObject.SetActive(false);
             if (PlayerPrefs.GetInt("profitBoost") > 0)
@@ -99,11 +99,11 @@ public class MissionPopup : MonoBehaviour
             }
             else
             {
-                profitBoost.transform.Find("btn-buy/cost").GetComponent<Text>().text = 30.ToString();
+                profitBoost.transform.Find("btn-buy/cost").GetComponent<Text>().text = GameConstant.profitBoostGemCost.ToString();
                 profitBoost.transform.Find("btn-buy").gameObject.SetActive(true);
             }
         }
-        if (7 <= GameSetting.currentLevel || GameSetting.currentRestaurant > 1)
+        if (GameConstant.fastCookBoostLevelShow <= GameSetting.currentLevel || GameSetting.currentRestaurant > 1)
         {
             fastCooking.transform.Find("Locker").gameObject.SetActive(false);
             if (PlayerPrefs.GetInt("fastCookBoost") > 0)
@@ -114,7 +114,7 @@ public class MissionPopup : MonoBehaviour
             }
             else
             {
-                fastCooking.transform.Find("btn-buy/cost").GetComponent<Text>().text = 25.ToString();
+                fastCooking.transform.Find("btn-buy/cost").GetComponent<Text>().text = GameConstant.fastCookBoostGemCost.ToString();
                 fastCooking.transform.Find("btn-buy").gameObject.SetActive(true);
             }
         }
@@ -148,37 +148,37 @@ public class MissionPopup : MonoBehaviour
         switch (boosterType)
         {
             case "noBurnBoost":
-                if (GlobalFunctions.checkEnoughGems(20))
+                if (GlobalFunctions.checkEnoughGems(GameConstant.noBurnBoostGemCost))
                 {
 
-                    PlayerPrefs.SetInt("noBurnBoost", noBurnBoostValue + 3);
+                    PlayerPrefs.SetInt("noBurnBoost", noBurnBoostValue + GameConstant.noBurnBoostValueOnPurchase);
                     noBurnBoost.transform.Find("btn-use").gameObject.SetActive(true);
                     noBurnBoost.transform.Find("currentNumber").GetComponent<Text>().text = "X" + PlayerPrefs.GetInt("noBurnBoost").ToString();
                     noBurnBoost.transform.Find("currentNumber").gameObject.SetActive(true);
                     noBurnBoost.transform.Find("btn-buy").gameObject.SetActive(false);
-                    GlobalFunctions.SubtractGems(20);
+                    GlobalFunctions.SubtractGems(GameConstant.noBurnBoostGemCost);
                 }
                 break;
             case "profitBoost":
-                if (GlobalFunctions.checkEnoughGems(30))
+                if (GlobalFunctions.checkEnoughGems(GameConstant.profitBoostGemCost))
                 {
-                    PlayerPrefs.SetInt("profitBoost", profitBoostValue + 3);
+                    PlayerPrefs.SetInt("profitBoost", profitBoostValue + GameConstant.profitBoostValueOnPurchase);
                     profitBoost.transform.Find("btn-use").gameObject.SetActive(true);
                     profitBoost.transform.Find("currentNumber").GetComponent<Text>().text = "X" + PlayerPrefs.GetInt("profitBoost").ToString();
                     profitBoost.transform.Find("currentNumber").gameObject.SetActive(true);
                     profitBoost.transform.Find("btn-buy").gameObject.SetActive(false);
-                    GlobalFunctions.SubtractGems(30);
+                    GlobalFunctions.SubtractGems(GameConstant.profitBoostGemCost);
                 }
                 break;
             case "fastCookBoost":
-                if (GlobalFunctions.checkEnoughGems(25))
+                if (GlobalFunctions.checkEnoughGems(GameConstant.fastCookBoostGemCost))
                 {
-                    PlayerPrefs.SetInt("fastCookBoost", fastCookingValue + 3);
+                    PlayerPrefs.SetInt("fastCookBoost", fastCookingValue + GameConstant.fastCookBoostValueOnPurchase);
                     fastCooking.transform.Find("btn-use").gameObject.SetActive(true);
                     fastCooking.transform.Find("currentNumber").GetComponent<Text>().text = "X" + PlayerPrefs.GetInt("fastCookBoost").ToString();
                     fastCooking.transform.Find("currentNumber").gameObject.SetActive(true);
                     fastCooking.transform.Find("btn-buy").gameObject.SetActive(false);
-                    GlobalFunctions.SubtractGems(25);
+                    GlobalFunctions.SubtractGems(GameConstant.fastCookBoostGemCost);
                 }
                 break;
         }
@@ -188,7 +188,7 @@ public class MissionPopup : MonoBehaviour
     {
         if (GameSetting.currentRestaurant == 1)
         {
-            if (GameSetting.currentLevel == 5 || GameSetting.currentLevel == 6 || GameSetting.currentLevel == 7)
+            if (GameSetting.currentLevel == GameConstant.noBurnBoostLevelShow || GameSetting.currentLevel == GameConstant.profitBoostLevelShow || GameSetting.currentLevel == GameConstant.fastCookBoostLevelShow)
             {
                 TutorialController.instance.forceTutorialShow = true;
             }
