@@ -162,7 +162,7 @@ public class DishesStates : MonoBehaviour
                     BurgerPanLockers[i].SetActive(false);
                 }
 
-                if (currentLevel >= 2)
+                if (currentLevel >= GameConstant.hotdogUnlockLevel)
                 {
                     HotDogBunTap.SetActive(true);
                     HotDogSausageTap.SetActive(true);
@@ -182,7 +182,7 @@ public class DishesStates : MonoBehaviour
 
                 }
 
-                if (currentLevel >= 2) //Fried
+                if (currentLevel >= GameConstant.friesUnlockLevel) //Fried
                 {
                     FriedTap.SetActive(true);
                   
@@ -192,23 +192,23 @@ public class DishesStates : MonoBehaviour
                     }
                 }
 
-                if (currentLevel >= 4) //Tomato ingredient
+                if (currentLevel >= GameConstant.tomatoUnlockLevel) //Tomato ingredient
                 {
                     Tomato.SetActive(true);
                 }
 
-                if (currentLevel >= 3) //Ketchup & mustard - ingredients "Sauce" for hotdog and burger.       
+                if (currentLevel >= GameConstant.mustardAndKetchupUnlockLevel) //Ketchup & mustard - ingredients "Sauce" for hotdog and burger.       
                 {
                     Ketchup.SetActive(true);
                     Mustard.SetActive(true);
                 }
 
-                if (currentLevel >= 4) //Salat. New ingredient added to Burger
+                if (currentLevel >= GameConstant.lettuceUnlockLevel) //Salat. New ingredient added to Burger
                 {
                     Salad.SetActive(true);
                 }
 
-                if (currentLevel >= 2) //Cookies
+                if (currentLevel >= GameConstant.cookiesUnlockLevel) //Cookies
                 {
                     Cookie.SetActive(true);
                 }
@@ -244,7 +244,7 @@ public class DishesStates : MonoBehaviour
                     PastaPanLockers[i].SetActive(false);
                 }
 
-                if (currentLevel >= 2)
+                if (currentLevel >= GameConstant.salmonUnlockLevel)
                 {
                     SalmonMeatTap.SetActive(true);
 
@@ -262,7 +262,7 @@ public class DishesStates : MonoBehaviour
                     }
                 }
 
-                if (currentLevel >= 2)
+                if (currentLevel >= GameConstant.soupUnlockLevel)
                 {
                     SoupTap.SetActive(true);
 
@@ -273,32 +273,32 @@ public class DishesStates : MonoBehaviour
                 }
 
 
-                if (currentLevel >= 1)
+                if (currentLevel >= GameConstant.cheeseUnlockLevel)
                 {
                     Cheese.SetActive(true);
                 }
 
-                if (currentLevel >= 4)
+                if (currentLevel >= GameConstant.chilliUnlockLevel)
                 {
                     Chilli.SetActive(true);
                 }
 
-                if (currentLevel >= 3)
+                if (currentLevel >= GameConstant.herbsUnlockLevel)
                 {
                     Herbs.SetActive(true);
                 }
 
-                if (currentLevel >= 2)
+                if (currentLevel >= GameConstant.cookieCakeUnlockLevel)
                 {
                     CookieCake.SetActive(true);
                 }
 
-                if (currentLevel >= 2)
+                if (currentLevel >= GameConstant.lemonUnlockLevel)
                 {
                     Lemon.SetActive(true);
                 }
 
-                if (currentLevel >= 3)
+                if (currentLevel >= GameConstant.mayoUnlockLevel)
                 {
                     Mayo.SetActive(true);
                 }
@@ -345,7 +345,7 @@ public class DishesStates : MonoBehaviour
                     SpringRollsPanLockers[i].SetActive(false);
                 }
 
-                if (currentLevel >= 2)
+                if (currentLevel >= GameConstant.chickenWingsUnlockLevel)
                 {
                     ChickenWingsTap.SetActive(true);
 
@@ -363,7 +363,7 @@ public class DishesStates : MonoBehaviour
                     }
                 }
 
-                if (currentLevel >= 3)
+                if (currentLevel >= GameConstant.shrimpsUnlockLevel)
                 {
                     ShrimpsTap.SetActive(true);
 
@@ -375,7 +375,7 @@ public class DishesStates : MonoBehaviour
                     }
                 }
 
-                if (currentLevel >= 2)
+                if (currentLevel >= GameConstant.chineseSoupUnlockLevel)
                 {
                     ChineseSoupTap.SetActive(true);
 
@@ -386,32 +386,32 @@ public class DishesStates : MonoBehaviour
                 }
 
 
-                if (currentLevel >= 1)
+                if (currentLevel >= GameConstant.riceUnlockLevel)
                 {
                     Rice.SetActive(true);
                 }
 
-                if (currentLevel >= 5)
+                if (currentLevel >= GameConstant.broccoliUnlockLevel)
                 {
                     Broccoli.SetActive(true);
                 }
 
-                if (currentLevel >= 4)
+                if (currentLevel >= GameConstant.soySauceUnlockLevel)
                 {
                     SoySauce.SetActive(true);
                 }
 
-                if (currentLevel >= 2)
+                if (currentLevel >= GameConstant.chineseCookieCakeUnlockLevel)
                 {
                     ChineseCookieCake.SetActive(true);
                 }
 
-                if (currentLevel >= 2)
+                if (currentLevel >= GameConstant.tomatoSauceUnlockLevel)
                 {
                     TomatoSauce.SetActive(true);
                 }
 
-                if (currentLevel >= 3)
+                if (currentLevel >= GameConstant.chineseMayoUnlockLevel)
                 {
                     ChineseMayo.SetActive(true);
                 }
@@ -439,7 +439,7 @@ public class DishesStates : MonoBehaviour
                     Shake[i].GetComponent<UnlockItem>().Unlocked = true;
                 }
 
-                if (currentLevel >= 3)
+                if (currentLevel >= GameConstant.creamUnlockLevel)
                 {
                     for (int i = 0; i < CreamBlenderUpgrade; i++)
                     {
@@ -465,7 +465,7 @@ public class DishesStates : MonoBehaviour
                     RectangledWafflesPanLockers[i].SetActive(false);
                 }
 
-                if (currentLevel >= 2)
+                if (currentLevel >= GameConstant.roundWaffleUnlockLevel)
                 {
                     RoundWafflesTap.SetActive(true);
 
@@ -484,32 +484,32 @@ public class DishesStates : MonoBehaviour
                 }
               
 
-                if (currentLevel >= 2)
+                if (currentLevel >= GameConstant.honeyUnlockLevel)
                 {
                     Honey.SetActive(true);
                 }
 
-                if (currentLevel >= 4)
+                if (currentLevel >= GameConstant.tubeCreamUnlockLevel)
                 {
                     TubeCream.SetActive(true);
                 }
                 
-                if (currentLevel >= 6) 
+                if (currentLevel >= GameConstant.raspberryUnlockLevel) 
                 {
                     Raspberry.SetActive(true);
                 }
 
-                if (currentLevel >= 2) 
+                if (currentLevel >= GameConstant.australianCookieCakeUnlockLevel) 
                 {
                     AustralianCookieCake.SetActive(true);
                 }   
                 
-                if (currentLevel >= 5) 
+                if (currentLevel >= GameConstant.blueberryUnlockLevel) 
                 {
                     Blueberry.SetActive(true);
                 }
 
-                if (currentLevel >= 1)
+                if (currentLevel >= GameConstant.strawberryUnlockLevel)
                 {
                     Strawberry.SetActive(true);
                 }
