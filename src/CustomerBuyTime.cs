@@ -23,7 +23,7 @@ public class CustomerBuyTime : MonoBehaviour {
 			LoseGame.SetActive (false);
 		}
 
-		BuyTime.transform.Find("CustomerCostGems").GetComponent<Text> ().text = 15 + "";
+		BuyTime.transform.Find("CustomerCostGems").GetComponent<Text> ().text = GameConstant.customerBuyTimeGems + "";
 
 		GlobalFunctions.ShowLevelTypes (LevelTypeContainer);
 	}
@@ -60,9 +60,9 @@ public class CustomerBuyTime : MonoBehaviour {
 
 	public void BuyGemAndContinue(){
 		SoundManager.instance.SoundButtonClick ();
-		if (GlobalFunctions.checkEnoughGems (15)) {
+		if (GlobalFunctions.checkEnoughGems (GameConstant.customerBuyTimeGems)) {
 			continueGame ();
-			GlobalFunctions.SubtractGems (15);
+			GlobalFunctions.SubtractGems (GameConstant.customerBuyTimeGems);
 		}
 	}
 
@@ -84,15 +84,15 @@ public class CustomerBuyTime : MonoBehaviour {
 
 		case 1 : //Run out of customers
 			{
-				GameSetting.CUS_NUM = GameSetting.CUS_NUM + 2;
-				GameTopBar.instance.countCustomer = GameTopBar.instance.countCustomer + 2;
+				GameSetting.CUS_NUM = GameSetting.CUS_NUM + GameConstant.customerBuyTimeCustomers;
+				GameTopBar.instance.countCustomer = GameTopBar.instance.countCustomer + GameConstant.customerBuyTimeCustomers;
 				GameTopBar.instance.imgTimeProccess.fillAmount = 1f;
 				RestaurantManager.instance.InitChar ();
 			}
 			break;
 		case 2 : //Run out of time // Coins goal
 			{
-				GameSetting.currentTimeLevel += 30;
+				GameSetting.currentTimeLevel += GameConstant.customerBuyTimeRecieve;
 				GameTopBar.instance.imgTimeProccess.fillAmount = 1f;
 				GameTopBar.instance.InvokeCountTime ();
 				RestaurantManager.instance.InitChar ();
@@ -118,7 +118,7 @@ public class CustomerBuyTime : MonoBehaviour {
 					RestaurantManager.instance.InitChar ();
 
 				} else { // Coins goal
-					GameSetting.currentTimeLevel = GameSetting.currentTimeLevel + 30;
+					GameSetting.currentTimeLevel = GameSetting.currentTimeLevel + GameConstant.customerBuyTimeRecieve;
 					GameTopBar.instance.imgTimeProccess.fillAmount = (float)GameSetting.currentTimeLevel/(float)GameSetting.TIME_LEVEL;
 					RestaurantManager.instance.InitChar ();
 				}
@@ -134,7 +134,7 @@ public class CustomerBuyTime : MonoBehaviour {
 					RestaurantManager.instance.InitChar ();
 
 				} else { // Coins Goal
-					GameSetting.currentTimeLevel = GameSetting.currentTimeLevel + 30;
+					GameSetting.currentTimeLevel = GameSetting.currentTimeLevel + GameConstant.customerBuyTimeRecieve;
 					GameTopBar.instance.imgTimeProccess.fillAmount = (float)GameSetting.currentTimeLevel/(float)GameSetting.TIME_LEVEL;
 					RestaurantManager.instance.InitChar ();
 				}

@@ -192,7 +192,7 @@ public class PlayerController : MonoBehaviour
         // seat.
         if (Vector3.Distance(transform.position, _target.position) > 0.096f && !hideOrderBanner)
         {
-            transform.position = Vector3.MoveTowards(transform.position, _target.position, 1 * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, _target.position, GameConstant.CUSTOMER_SPEED * Time.deltaTime);
         }
         else if (!isOrder)
         {
@@ -227,10 +227,10 @@ public class PlayerController : MonoBehaviour
 
 
             // Small Order
-            if (Random.value < 0.2f && !TutorialController.isTutorial && GameSetting.currentLevel>=2)
+            if (Random.value < GameConstant.cookieChance && !TutorialController.isTutorial && GameSetting.currentLevel>=2)
             {
                 ShowSmallBannerOrder();
-                smallOrderBanner.GetComponent<CountTimeOrder>()._TimeWait = 3f;
+                smallOrderBanner.GetComponent<CountTimeOrder>()._TimeWait = GameConstant.TIME_SMALL_BANNER;
             }
             else if (!smallOrderBanner.activeInHierarchy)
             {
@@ -260,7 +260,7 @@ public class PlayerController : MonoBehaviour
                     timeLeftSmallOrderBanner += Time.deltaTime;
                 }
                 
-                if (timeLeftSmallOrderBanner >= 3)
+                if (timeLeftSmallOrderBanner >= GameConstant.TIME_SMALL_BANNER)
                 {
                     smallOrderBanner.SetActive(false);
                     hideSmallOrderBanner = true;
@@ -328,7 +328,7 @@ public class PlayerController : MonoBehaviour
                         {
                             // Taken before the tip and extra coins are added, so only dish coins
                             // are doubled. Example: dishes worth 10 give BoostCoins 20.
-                            BoostCoins = dishesTotalCoins * 2;
+                            BoostCoins = dishesTotalCoins * GameConstant.profitBoostMultiplier;
                         }
 
                         // The tip is granted only when the banner's state50 flag is false; it is
@@ -337,7 +337,7 @@ public class PlayerController : MonoBehaviour
                         if (!_OrderBanner.GetComponent<CountTimeOrder>().state50)
                         {
                             // Example: a tipamount of 2 gives a tip of 3, shown as "+3".
-                            int randomBonusAmount = bonusInfo.tipamount + 1;
+                            int randomBonusAmount = bonusInfo.tipamount + GameConstant.standardTipBonus;
                             _target.GetComponent<OrderPlace>().Coins.GetComponent<CoinsEffect>().bonusValue = randomBonusAmount;
                             dishesTotalCoins += randomBonusAmount;
                             Expressions.transform.Find("GoldBonus/Coins").GetComponent<Text>().text = "+" + randomBonusAmount;
@@ -410,7 +410,7 @@ public class PlayerController : MonoBehaviour
 
                 // Walks right at one unit per second on every frame from now until the object is
                 // destroyed.
-                transform.Translate(Vector3.right * 1 * Time.deltaTime);
+                transform.Translate(Vector3.right * GameConstant.CUSTOMER_SPEED * Time.deltaTime);
 
                 if (!hideOrderBannerActivated)
                 {
@@ -690,19 +690,19 @@ public class PlayerController : MonoBehaviour
                             GameSetting.countComboDishesServed++;
                             
 
-                            if (GameSetting.countComboDishesServed == 6)
+                            if (GameSetting.countComboDishesServed == GameConstant.comboMaxMultiplier)
                             {
                                 RestaurantManager.instance.ComboTimerContainer.transform.Find("StarParticles").GetComponent<ParticleSystem>().Play();
-                                RestaurantManager.instance.ComboTimerContainer.transform.Find("ComboGold").GetComponent<Text>().text = "+" + 6;
+                                RestaurantManager.instance.ComboTimerContainer.transform.Find("ComboGold").GetComponent<Text>().text = "+" + GameConstant.comboMaxMultiplierGold;
                                 RestaurantManager.instance.ComboTimerContainer.transform.Find("ComboGold").gameObject.SetActive(true);
                                 AddCoinGameTopbarBonus();
                             }
                             else
                             {
-                                GameSetting.countComboTimer = 3f;
+                                GameSetting.countComboTimer = GameConstant.comboMaxTime;
                                 RestaurantManager.instance.ComboTimerContainer.transform.Find("timerFull").GetComponent<Image>().fillAmount = 1f;
                                 RestaurantManager.instance.ComboTimerContainer.transform.Find("ComboCount").GetComponent<Text>().text = GameSetting.countComboDishesServed + "X";
-                                RestaurantManager.instance.ComboTimerContainer.transform.Find("ComboLoadingBar").GetComponent<Image>().fillAmount += 0.16666667f;
+                                RestaurantManager.instance.ComboTimerContainer.transform.Find("ComboLoadingBar").GetComponent<Image>().fillAmount += 1f / GameConstant.comboMaxMultiplier;
                             }
 
                             // From the third dish in a row on, each dish shows the combo banner
@@ -713,7 +713,7 @@ public class PlayerController : MonoBehaviour
                                 Combo.SetActive(true);
                                 Combo.GetComponent<Animator>().Play("combo");
                                 Combo.transform.Find("Combo").GetComponent<Text>().text = "X" + GameSetting.countComboDishesServed + " COMBO";
-                                GameSetting.Current_Coins += 2;
+                                GameSetting.Current_Coins += GameConstant.comboDishesCoins;
                             }
                             else
                             {
@@ -908,7 +908,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     void AddCoinGameTopbarBonus()
     {
-        GameSetting.Current_Coins += 6;
+        GameSetting.Current_Coins += GameConstant.comboMaxMultiplierGold;
         GameTopBar.instance.updateProgressCoin();
     }
 

@@ -173,7 +173,7 @@ public class RestaurantManager : MonoBehaviour
                         CountCus++;
                         if (GameSetting.TIME_LEVEL == 0 && CountCus < GameSetting.CUS_NUM)
                         {
-                            Invoke("InitChar", 6);
+                            Invoke("InitChar", GameConstant.customerInvokeTime);
                             if (CountCus == GameSetting.CUS_NUM - 1)
                             {
                                 closed.SetActive(true);
@@ -181,7 +181,7 @@ public class RestaurantManager : MonoBehaviour
                         }
                         else if (GameSetting.TIME_LEVEL > 0)
                         {
-                            Invoke("InitChar", 6);
+                            Invoke("InitChar", GameConstant.customerInvokeTime);
                             if (GameSetting.currentTimeLevel == 10)
                             {
                                 closed.SetActive(true);
@@ -353,8 +353,8 @@ public class RestaurantManager : MonoBehaviour
         if (GameSetting.countComboTimer > 0)
         {
             GameSetting.countComboTimer -= Time.deltaTime;
-            ComboTimerContainer.transform.Find("timerFull").GetComponent<Image>().fillAmount -= (((float)1 / (float)3) * Time.deltaTime);
-            if (GameSetting.countComboTimer <= 0  || GameSetting.countComboDishesServed >= 6)
+            ComboTimerContainer.transform.Find("timerFull").GetComponent<Image>().fillAmount -= ((1f / GameConstant.comboMaxTime) * Time.deltaTime);
+            if (GameSetting.countComboTimer <= 0  || GameSetting.countComboDishesServed >= GameConstant.comboMaxMultiplier)
             {
                 GameSetting.countComboTimer = 0;
                 ComboTimerContainer.transform.Find("ComboCount").GetComponent<Text>().text = "0";

@@ -91,7 +91,7 @@ public class TappableCookedItem : MonoBehaviour
             gameObject.SetActive(false);
             if (!TutorialController.isTutorial)
             {
-                GameSetting.Current_Coins -= 2;
+                GameSetting.Current_Coins -= GameConstant.BURN_FOOD_VALUE;
             }
             SoundManager.instance.SoundRecycleBin();
             GameTopBar.instance.updateProgressCoin();
