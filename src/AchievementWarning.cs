@@ -147,7 +147,7 @@ public class AchievementWarning : MonoBehaviour {
 	}
 
 	public void unlockAllRestaurants(){
-		if (GlobalFunctions.getUnlockedRestaurant() >= 4) {
+		if (GlobalFunctions.getUnlockedRestaurant() >= GameConstant.RestaurantsNumber) {
 			if (PlayerPrefs.GetInt ("Achievement_10") < 2) {
 				PlayerPrefs.SetInt ("Achievement_10", 1);
 			}

@@ -92,7 +92,7 @@ public class GameWin : MonoBehaviour
 
     public void showPromoIap()
     {
-        if( (LevelsSet.getCurrentLevelRestaurant() > 5) && (Random.value < 0.2) && !PlayerPrefs.HasKey("WinPromoIap") )
+        if( (LevelsSet.getCurrentLevelRestaurant() > 5) && (Random.value < GameConstant.winIapChance) && !PlayerPrefs.HasKey("WinPromoIap") )
         {
             
                 GameObject obj = Instantiate(IapPromoPopup, new Vector3(0f, 0f, 0f), Quaternion.identity);
@@ -178,7 +178,7 @@ public class GameWin : MonoBehaviour
                 StartCoroutine(GlobalFunctions.instance.LoadNewScene("InteriorUpgrade"));
             }
         }
-        else if( (LevelsSet.getCurrentRestaurant()==4) && (LevelsSet.getCurrentLevelRestaurant() == GameConstant.RESTAURANT_MAX_LEVELS[LevelsSet.getCurrentRestaurant() - 1]))
+        else if( (LevelsSet.getCurrentRestaurant()==GameConstant.RestaurantsNumber) && (LevelsSet.getCurrentLevelRestaurant() == GameConstant.RESTAURANT_MAX_LEVELS[LevelsSet.getCurrentRestaurant() - 1]))
         {
             Debug.Log("brrr");
             StartCoroutine(GlobalFunctions.instance.LoadNewScene("Map"));

@@ -50,7 +50,7 @@ public class InteriorUpgrades : MonoBehaviour
 
     public void showInteriorUpgrades()
     {
-        for (int i = 0; i <= 3; i++)
+        for (int i = 0; i <= GameConstant.maxInteriorUpgradeLevelPerItem; i++)
         {
             RestaurantBG.transform.Find("Restaurant" + currentRestaurant + "/Aquarium/level" + i).gameObject.SetActive(false);
             RestaurantBG.transform.Find("Restaurant" + currentRestaurant + "/Tables/level" + i).gameObject.SetActive(false);

@@ -112,7 +112,7 @@ public class InteriorUpgradesPopup : MonoBehaviour {
         }
         else
         {
-            DishPricePercentage = (float)AquariumLvl / (float)3;
+            DishPricePercentage = (float)AquariumLvl / GameConstant.maxInteriorUpgradeLevelPerItem;
         }
 
         if (TablesLvl == 0)
@@ -121,7 +121,7 @@ public class InteriorUpgradesPopup : MonoBehaviour {
         }
         else
         {
-            CookingTimePercentage = (float)TablesLvl / (float)3;
+            CookingTimePercentage = (float)TablesLvl / GameConstant.maxInteriorUpgradeLevelPerItem;
         }
 
         if (TVLvl == 0)
@@ -130,7 +130,7 @@ public class InteriorUpgradesPopup : MonoBehaviour {
         }
         else
         {
-            TipsIncreasePercentage = (float)TVLvl / (float)3;
+            TipsIncreasePercentage = (float)TVLvl / GameConstant.maxInteriorUpgradeLevelPerItem;
         }
 
         if (PlantsLvl == 0)
@@ -139,7 +139,7 @@ public class InteriorUpgradesPopup : MonoBehaviour {
         }
         else
         {
-            ClientsWaitingPercentage = PlantsLvl / (float)3;
+            ClientsWaitingPercentage = (float)PlantsLvl / GameConstant.maxInteriorUpgradeLevelPerItem;
         }
 
 

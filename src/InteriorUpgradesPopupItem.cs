@@ -25,16 +25,16 @@ public class InteriorUpgradesPopupItem : MonoBehaviour {
         currentRestaurant = LevelsSet.getCurrentRestaurant();
         currentLevelName = interiorType.ToString() + "_" + currentRestaurant;
         currentInteriorUpgradeLevel = PlayerPrefs.GetInt(currentLevelName) +1;
-        if(currentInteriorUpgradeLevel > 3)
+        if(currentInteriorUpgradeLevel > GameConstant.maxInteriorUpgradeLevelPerItem)
         {
-            currentInteriorUpgradeLevel = 3;
+            currentInteriorUpgradeLevel = GameConstant.maxInteriorUpgradeLevelPerItem;
         }
 
         ItemInfo = InteriorUpgradeDB.instance.getInteriorUpgrade(interiorType.ToString(), currentInteriorUpgradeLevel);
 
         XpText.GetComponent<Text>().text = "+" + ItemInfo.xp;
 
-        if (PlayerPrefs.GetInt(currentLevelName) + 1 <= 3)
+        if (PlayerPrefs.GetInt(currentLevelName) + 1 <= GameConstant.maxInteriorUpgradeLevelPerItem)
         {
             GemsText.SetActive(true);
             CoinsText.SetActive(true);

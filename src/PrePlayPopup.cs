@@ -173,7 +173,7 @@ public class PrePlayPopup : MonoBehaviour
 		}
         else
         {
-			DishPricePercentage = AquariumLvl / 3f;
+			DishPricePercentage = (float)AquariumLvl / GameConstant.maxInteriorUpgradeLevelPerItem;
 		}
 		if (TablesLvl == 0)
         {
@@ -181,7 +181,7 @@ public class PrePlayPopup : MonoBehaviour
 		}
 		else
 		{
-			CookingTimePercentage = TablesLvl / 3f;
+			CookingTimePercentage = (float)TablesLvl / GameConstant.maxInteriorUpgradeLevelPerItem;
 		}
 		if (TVLvl == 0)
 		{
@@ -189,7 +189,7 @@ public class PrePlayPopup : MonoBehaviour
 		}
 		else
 		{
-			TipsIncreasePercentage = TVLvl / 3f;
+			TipsIncreasePercentage = (float)TVLvl / GameConstant.maxInteriorUpgradeLevelPerItem;
 		}
 		if (PlantsLvl == 0)
 		{
@@ -197,7 +197,7 @@ public class PrePlayPopup : MonoBehaviour
 		}
 		else
 		{
-			ClientsWaitingPercentage = PlantsLvl /3f;
+			ClientsWaitingPercentage = (float)PlantsLvl / GameConstant.maxInteriorUpgradeLevelPerItem;
 		}
 	}
 

@@ -36,7 +36,7 @@ public class TopMenuMap : MonoBehaviour
         {
             if (LevelsSet.getCurrentLevelRestaurant() > 5 || LevelsSet.getCurrentRestaurant() > 1)
             {
-                if (UnityEngine.Random.value < 0.2 && !PlayerPrefs.HasKey("MapPromoWeekendIap") && !TutorialController.isTutorial
+                if (UnityEngine.Random.value < GameConstant.mapWeekendIapChance && !PlayerPrefs.HasKey("MapPromoWeekendIap") && !TutorialController.isTutorial
                     && (DateTime.Now.DayOfWeek == DayOfWeek.Sunday || DateTime.Now.DayOfWeek == DayOfWeek.Saturday))
                 {
                     GameObject promoPopup = Resources.Load("Game/WeekendPromo") as GameObject;
@@ -44,14 +44,14 @@ public class TopMenuMap : MonoBehaviour
                     promoPopupInstance.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
                     promoPopupInstance.SetActive(true);
                 }
-                else if (UnityEngine.Random.value < 0.2 && !PlayerPrefs.HasKey("MapPromoIap") && !TutorialController.isTutorial)
+                else if (UnityEngine.Random.value < GameConstant.mapIapChance && !PlayerPrefs.HasKey("MapPromoIap") && !TutorialController.isTutorial)
                 {
                     GameObject promoPopup = Resources.Load("Game/StarterPack") as GameObject;
                     GameObject promoPopupInstance = Instantiate(promoPopup, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
                     promoPopupInstance.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
                     promoPopupInstance.SetActive(true);
                 }
-                else if (UnityEngine.Random.value < 0.2 && !PlayerPrefs.HasKey("KitchenPromoIap") && !TutorialController.isTutorial)
+                else if (UnityEngine.Random.value < GameConstant.mapKitchenIapChance && !PlayerPrefs.HasKey("KitchenPromoIap") && !TutorialController.isTutorial)
                 {
                     GameObject promoPopup = Resources.Load("Game/KitchenPack") as GameObject;
                     GameObject promoPopupInstance = Instantiate(promoPopup, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
