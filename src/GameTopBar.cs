@@ -103,7 +103,7 @@ public class GameTopBar : MonoBehaviour
 
     public void updateProgressCoin()
     {
-        int currentXp = GameSetting.STAR1;
+        int starTarget = GameSetting.STAR1;
 
         if (GameSetting.Current_Coins >= GameSetting.STAR1 && GameSetting.Current_Coins < GameSetting.STAR2)
         {             
@@ -127,7 +127,7 @@ public class GameTopBar : MonoBehaviour
 
             newobj.transform.localPosition = new Vector3(0, 0, 0);
 
-            currentXp = GameSetting.STAR2;
+            starTarget = GameSetting.STAR2;
         }
         else if (GameSetting.Current_Coins >= GameSetting.STAR3)
         {
@@ -143,7 +143,7 @@ public class GameTopBar : MonoBehaviour
 
             newobj.transform.localPosition = new Vector3(0, 0, 0);
 
-            currentXp = GameSetting.STAR3;
+            starTarget = GameSetting.STAR3;
         }
         else
         {
@@ -154,7 +154,7 @@ public class GameTopBar : MonoBehaviour
         {
             GameSetting.Current_Coins = 0;
         }
-        txtCoins.text = GameSetting.Current_Coins.ToString() + "/" + currentXp.ToString();
+        txtCoins.text = GameSetting.Current_Coins.ToString() + "/" + starTarget.ToString();
        
     }
 

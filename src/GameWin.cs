@@ -114,22 +114,22 @@ public class GameWin : MonoBehaviour
     public void GoNext()
     {
         SoundManager.instance.SoundButtonClick();
-        string levelx = "Restaurant" + LevelsSet.getCurrentRestaurant() +"_level_"+ LevelsSet.getCurrentLevelRestaurant();
+        string levelKey = "Restaurant" + LevelsSet.getCurrentRestaurant() +"_level_"+ LevelsSet.getCurrentLevelRestaurant();
 
-        if (PlayerPrefs.HasKey(levelx))
+        if (PlayerPrefs.HasKey(levelKey))
         {
-            if (PlayerPrefsX.GetIntArray(levelx)[1] < GameSetting.Current_Stars)
+            if (PlayerPrefsX.GetIntArray(levelKey)[1] < GameSetting.Current_Stars)
             {
-                LevelsSet.setStarsNbrLevels(PlayerPrefsX.GetIntArray(levelx)[1], -1);
+                LevelsSet.setStarsNbrLevels(PlayerPrefsX.GetIntArray(levelKey)[1], -1);
                 LevelsSet.setStarsNbrLevels(GameSetting.Current_Stars);
-                GlobalFunctions.AddGameXP(GameSetting.Current_XP - PlayerPrefsX.GetIntArray(levelx)[3]);
-                GlobalFunctions.AddGems(GameSetting.Current_Gems - PlayerPrefsX.GetIntArray(levelx)[4]);
-                GlobalFunctions.AddCoins(GameSetting.Current_Coins - PlayerPrefsX.GetIntArray(levelx)[2]);
+                GlobalFunctions.AddGameXP(GameSetting.Current_XP - PlayerPrefsX.GetIntArray(levelKey)[3]);
+                GlobalFunctions.AddGems(GameSetting.Current_Gems - PlayerPrefsX.GetIntArray(levelKey)[4]);
+                GlobalFunctions.AddCoins(GameSetting.Current_Coins - PlayerPrefsX.GetIntArray(levelKey)[2]);
 
-                LevelsSet.setTotalCustomersServed(GameSetting.customersServed - PlayerPrefsX.GetIntArray(levelx)[5]);
-                LevelsSet.setTotalDishesServed(GameSetting.dishesServed - PlayerPrefsX.GetIntArray(levelx)[6]);
-                GlobalFunctions.setTotalGemsPerRestaurant(GameSetting.Current_Gems - PlayerPrefsX.GetIntArray(levelx)[4]);
-                GlobalFunctions.setTotalCoinsPerRestaurant(GameSetting.Current_Coins - PlayerPrefsX.GetIntArray(levelx)[2]);
+                LevelsSet.setTotalCustomersServed(GameSetting.customersServed - PlayerPrefsX.GetIntArray(levelKey)[5]);
+                LevelsSet.setTotalDishesServed(GameSetting.dishesServed - PlayerPrefsX.GetIntArray(levelKey)[6]);
+                GlobalFunctions.setTotalGemsPerRestaurant(GameSetting.Current_Gems - PlayerPrefsX.GetIntArray(levelKey)[4]);
+                GlobalFunctions.setTotalCoinsPerRestaurant(GameSetting.Current_Coins - PlayerPrefsX.GetIntArray(levelKey)[2]);
                 LevelsSet.setCurrentLevelRestaurantArray();
             }
         }

@@ -1027,8 +1027,8 @@ public class KitchenUpgrades : MonoBehaviour
             return;
         }
         UpgradeLevel.SetActive(false);
-        int num = UpgradeLevel.transform.GetSiblingIndex();
-        GameObject nextLevel = UpgradeLevel.transform.parent.GetChild(num + 1).gameObject;
+        int levelIndex = UpgradeLevel.transform.GetSiblingIndex();
+        GameObject nextLevel = UpgradeLevel.transform.parent.GetChild(levelIndex + 1).gameObject;
         nextLevel.SetActive(true);
     }
 
@@ -1036,16 +1036,16 @@ public class KitchenUpgrades : MonoBehaviour
     {
         SoundManager.instance.SoundButtonClick();
 
-        int _coins = GlobalFunctions.GetGems();
-        int _gems = GlobalFunctions.GetCoins();
+        int _gems = GlobalFunctions.GetGems();
+        int _coins = GlobalFunctions.GetCoins();
 
         int TempGems = System.Convert.ToInt32(UpgradeLevel.transform.Find("mainItems/Gems/GemsText").GetComponent<Text>().text);
         int TempCoins = System.Convert.ToInt32(UpgradeLevel.transform.Find("mainItems/Coins/CoinsText").GetComponent<Text>().text);
         int TempXp = System.Convert.ToInt32(UpgradeLevel.transform.Find("mainItems/XpBadge/XpVal").GetComponent<Text>().text);
 
-        if (TempGems <= _coins)
+        if (TempGems <= _gems)
         {
-            if (TempCoins <= _gems)
+            if (TempCoins <= _coins)
             {
                 PlayerPrefs.SetInt(UpgradeLevel.transform.parent.name + "Upgrade", PlayerPrefs.GetInt(UpgradeLevel.transform.parent.name + "Upgrade") + 1);
                 showRestaurantUpgrades();

@@ -25,8 +25,8 @@ public class LevelsSet : MonoBehaviour
 
     public void SetCurrentRestaurant()
     {
-        int myInt = int.Parse(Regex.Match(MapRestaurant.name, @"\d+").Value);
-        PlayerPrefs.SetInt("currentRestaurant", myInt);
+        int restaurantNumber = int.Parse(Regex.Match(MapRestaurant.name, @"\d+").Value);
+        PlayerPrefs.SetInt("currentRestaurant", restaurantNumber);
 
     }
 

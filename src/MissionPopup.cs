@@ -44,8 +44,8 @@ public class MissionPopup : MonoBehaviour
         
         if (GameSetting.profitBoostActive)
         {
-            var dishes = GameObject.FindGameObjectWithTag("Canvas").transform.Find("DishesContainer/DishesRight");
-            foreach (Transform dish in dishes.transform)
+            var dishesRight = GameObject.FindGameObjectWithTag("Canvas").transform.Find("DishesContainer/DishesRight");
+            foreach (Transform dish in dishesRight.transform)
             {
                 if (dish.GetComponent<UnlockItem>().Unlocked)
                 {
@@ -53,8 +53,8 @@ public class MissionPopup : MonoBehaviour
                 }
 
             }
-            var dishes1 = GameObject.FindGameObjectWithTag("Canvas").transform.Find("DishesContainer/DishesLeft");
-            foreach (Transform dish in dishes1.transform)
+            var dishesLeft = GameObject.FindGameObjectWithTag("Canvas").transform.Find("DishesContainer/DishesLeft");
+            foreach (Transform dish in dishesLeft.transform)
             {
                 if (dish.GetComponent<UnlockItem>().Unlocked)
                 {

@@ -251,8 +251,8 @@ public class PrePlayPopup : MonoBehaviour
         }
         else
         {
-            int temp = GlobalFunctions.getUnlockedRestaurant() - CurrentRestaurant;
-            if (temp > -2 )
+            int unlockedOffset = GlobalFunctions.getUnlockedRestaurant() - CurrentRestaurant;
+            if (unlockedOffset > -2 )
             {
                 UnlockBtn.SetActive(true);
                 UnlockPreviousRestLevels.SetActive(true);

@@ -50,15 +50,15 @@ public class TappableItems : MonoBehaviour
 
     public void showItems()
     {
-        bool sqr = false;
+        bool itemShown = false;
         for (int i = 0; i < ItemsToShow.Length; i++)
         {
-            if (ItemsToShow[i].gameObject.activeInHierarchy && ItemsToShow[i].gameObject.GetComponent<UnlockItem>().Unlocked && ItemsToShow[i].gameObject.GetComponent<UnlockItem>().WithChildrenToUnlock && !ItemsToShow[i].gameObject.transform.GetChild(0).gameObject.activeInHierarchy && !sqr)
+            if (ItemsToShow[i].gameObject.activeInHierarchy && ItemsToShow[i].gameObject.GetComponent<UnlockItem>().Unlocked && ItemsToShow[i].gameObject.GetComponent<UnlockItem>().WithChildrenToUnlock && !ItemsToShow[i].gameObject.transform.GetChild(0).gameObject.activeInHierarchy && !itemShown)
             {
                
                 foreach (Transform item in ItemsToShow[i].gameObject.transform)
                 {
-                    if (item.GetComponent<TappableCookedItem>() != null && !item.gameObject.activeInHierarchy && !sqr)
+                    if (item.GetComponent<TappableCookedItem>() != null && !item.gameObject.activeInHierarchy && !itemShown)
                     {
 
                         GameObject currentItem = item.gameObject;
@@ -71,7 +71,7 @@ public class TappableItems : MonoBehaviour
                         {
                             currentItem.transform.parent.Find("noBurn").gameObject.SetActive(true);
                         }
-                        sqr = true;
+                        itemShown = true;
                         
                     }
                 }
