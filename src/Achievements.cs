@@ -76,8 +76,6 @@ public class Achievements : MonoBehaviour {
 
 		if (TopMenuMap.instance != null) {
 
-			Vector3 menuPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-
 			//Coins Effect
 			GameObject goCoins = Instantiate(Resources.Load("Game/CoinEffect"), new Vector3(CurrentButton.transform.position.x, CurrentButton.transform.position.y, -100), Quaternion.identity) as GameObject;
 			goCoins.transform.SetParent(parent.transform);

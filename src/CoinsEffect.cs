@@ -46,9 +46,6 @@ public class CoinsEffect : MonoBehaviour, IPointerDownHandler {
     }
 
     public void DestroyCoins(){
-        Vector3 clickpos;
-        clickpos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-
         GameObject starObject = Instantiate(Resources.Load("Game/CoinEffect"), new Vector3(this.transform.position.x, this.transform.position.y, -100f), Quaternion.identity) as GameObject;
         starObject.transform.SetParent(Manage.transform);
         starObject.transform.position = this.transform.position;

@@ -76,8 +76,6 @@ public class CustomerBuyTime : MonoBehaviour {
 
 	public void continueGame () {
 
-		float tempCurrentTime = GameTopBar.instance.imgTimeProccess.fillAmount;
-
 		GameSetting.customerBuyTimeActivated = true;
 
 		switch (GameSetting.gameLoseType) {
@@ -114,12 +112,12 @@ public class CustomerBuyTime : MonoBehaviour {
 				if (GameSetting.TIME_LEVEL <= 0) { // Customer Goal
 					GameSetting.CUS_NUM = GameSetting.CUS_NUM + 1;
 					GameTopBar.instance.countCustomer = GameTopBar.instance.countCustomer + 1;
-					GameTopBar.instance.imgTimeProccess.fillAmount = (float)GameTopBar.instance.countCustomer/(float)GameSetting.CUS_NUM;
+					GameTopBar.instance.imgTimeProccess.fillAmount = (float)GameTopBar.instance.countCustomer/GameSetting.CUS_NUM;
 					RestaurantManager.instance.InitChar ();
 
 				} else { // Coins goal
 					GameSetting.currentTimeLevel = GameSetting.currentTimeLevel + GameConstant.customerBuyTimeRecieve;
-					GameTopBar.instance.imgTimeProccess.fillAmount = (float)GameSetting.currentTimeLevel/(float)GameSetting.TIME_LEVEL;
+					GameTopBar.instance.imgTimeProccess.fillAmount = (float)GameSetting.currentTimeLevel/GameSetting.TIME_LEVEL;
 					RestaurantManager.instance.InitChar ();
 				}
 			}
@@ -130,12 +128,12 @@ public class CustomerBuyTime : MonoBehaviour {
 				if (GameSetting.TIME_LEVEL <= 0) { // Customer Goal
 					GameSetting.CUS_NUM = GameSetting.CUS_NUM + 1;
 					GameTopBar.instance.countCustomer = GameTopBar.instance.countCustomer + 1;
-					GameTopBar.instance.imgTimeProccess.fillAmount = (float)GameTopBar.instance.countCustomer/(float)GameSetting.CUS_NUM;
+					GameTopBar.instance.imgTimeProccess.fillAmount = (float)GameTopBar.instance.countCustomer/GameSetting.CUS_NUM;
 					RestaurantManager.instance.InitChar ();
 
 				} else { // Coins Goal
 					GameSetting.currentTimeLevel = GameSetting.currentTimeLevel + GameConstant.customerBuyTimeRecieve;
-					GameTopBar.instance.imgTimeProccess.fillAmount = (float)GameSetting.currentTimeLevel/(float)GameSetting.TIME_LEVEL;
+					GameTopBar.instance.imgTimeProccess.fillAmount = (float)GameSetting.currentTimeLevel/GameSetting.TIME_LEVEL;
 					RestaurantManager.instance.InitChar ();
 				}
 

@@ -57,7 +57,7 @@ public class GameTopBar : MonoBehaviour
     {
         if(GameSetting.TIME_LEVEL == 0)
         {
-            var fil = (float)countCustomer / (float)GameSetting.CUS_NUM;
+            var fil = (float)countCustomer / GameSetting.CUS_NUM;
 
             if (fil < 0f)
             {
@@ -134,7 +134,7 @@ public class GameTopBar : MonoBehaviour
             imgStar1.sprite = imgStarReplacer;
             imgStar2.sprite = imgStarReplacer;
             imgStar3.sprite = imgStarReplacer;
-            CoinBar.fillAmount = (float)GameSetting.Current_Coins / (float)GameSetting.STAR3;
+            CoinBar.fillAmount = (float)GameSetting.Current_Coins / GameSetting.STAR3;
 
             GameObject newobj = Instantiate(Resources.Load("Game/StarParticles") as GameObject);
             newobj.transform.SetParent(imgStar3.transform);

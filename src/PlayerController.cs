@@ -756,7 +756,7 @@ public class PlayerController : MonoBehaviour
 
                             // The dish flies to the customer in 0.2 s, then is hidden, reset and
                             // moved back at once to its start position.
-                            Vector2 dishInitialPos = (Vector2)theDish.transform.position;
+                            Vector2 dishInitialPos = theDish.transform.position;
 
                             LeanTween.move(theDish, gameObject.transform.position, 0.2f).setOnComplete(() =>
                             {
@@ -867,7 +867,6 @@ public class PlayerController : MonoBehaviour
 
     public void DestroyCoins()
     {
-        Vector3 dishPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
         // Spawns the coin and XP effect prefabs under the manager on the customer's position; each
         // child StarEffect is aimed at the matching icon in the top bar.
         GameObject GoldParticle = Instantiate(Resources.Load("Game/CoinEffect"), new Vector3(smallOrderBanner.transform.position.x, smallOrderBanner.transform.position.y, -100), Quaternion.identity) as GameObject;

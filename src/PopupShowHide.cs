@@ -20,7 +20,7 @@ public class PopupShowHide : MonoBehaviour {
     public void showPopup()
     {
         SoundManager.instance.SoundButtonClick();
-        var itemInst = (GameObject)Instantiate(PopupToShow, new Vector3(0,0,0), Quaternion.identity);
+        var itemInst = Instantiate(PopupToShow, new Vector3(0,0,0), Quaternion.identity);
         // Passing false keeps the prefab's local layout relative to the Canvas.
         itemInst.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
         itemInst.SetActive(true);

@@ -27,7 +27,7 @@ public class TopMenuMap : MonoBehaviour
         if (PlayerPrefs.GetInt("showKitchenUpgrade") == 1)
         {
             GameObject KitchenUpgradesPopup = Resources.Load("Game/KitchenUpgrades") as GameObject;
-            GameObject KitchenUpgradesPopupInstance = Instantiate(KitchenUpgradesPopup, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            GameObject KitchenUpgradesPopupInstance = Instantiate(KitchenUpgradesPopup, new Vector3(0, 0, 0), Quaternion.identity);
             KitchenUpgradesPopupInstance.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
             KitchenUpgradesPopupInstance.SetActive(true);
         }
@@ -40,21 +40,21 @@ public class TopMenuMap : MonoBehaviour
                     && (DateTime.Now.DayOfWeek == DayOfWeek.Sunday || DateTime.Now.DayOfWeek == DayOfWeek.Saturday))
                 {
                     GameObject promoPopup = Resources.Load("Game/WeekendPromo") as GameObject;
-                    GameObject promoPopupInstance = Instantiate(promoPopup, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                    GameObject promoPopupInstance = Instantiate(promoPopup, new Vector3(0, 0, 0), Quaternion.identity);
                     promoPopupInstance.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
                     promoPopupInstance.SetActive(true);
                 }
                 else if (UnityEngine.Random.value < GameConstant.mapIapChance && !PlayerPrefs.HasKey("MapPromoIap") && !TutorialController.isTutorial)
                 {
                     GameObject promoPopup = Resources.Load("Game/StarterPack") as GameObject;
-                    GameObject promoPopupInstance = Instantiate(promoPopup, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                    GameObject promoPopupInstance = Instantiate(promoPopup, new Vector3(0, 0, 0), Quaternion.identity);
                     promoPopupInstance.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
                     promoPopupInstance.SetActive(true);
                 }
                 else if (UnityEngine.Random.value < GameConstant.mapKitchenIapChance && !PlayerPrefs.HasKey("KitchenPromoIap") && !TutorialController.isTutorial)
                 {
                     GameObject promoPopup = Resources.Load("Game/KitchenPack") as GameObject;
-                    GameObject promoPopupInstance = Instantiate(promoPopup, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                    GameObject promoPopupInstance = Instantiate(promoPopup, new Vector3(0, 0, 0), Quaternion.identity);
                     promoPopupInstance.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
                     promoPopupInstance.SetActive(true);
                 }
@@ -66,7 +66,7 @@ public class TopMenuMap : MonoBehaviour
         if(PlayerPrefs.HasKey("NewRestaurantUnlockedPopup"))
         {
             GameObject popup = Resources.Load("Game/UnlockRestaurantComplete") as GameObject;
-            GameObject instance = Instantiate(popup, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            GameObject instance = Instantiate(popup, new Vector3(0, 0, 0), Quaternion.identity);
             instance.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
             instance.SetActive(true);
         }

@@ -34,7 +34,7 @@ public class UnlockRestaurantComplete : MonoBehaviour {
     public void OpenRestaurant()
     {
         SoundManager.instance.SoundButtonClick();       
-        GameObject popup = (GameObject)Instantiate(PopupToShow, new Vector3(0, 0, 0), Quaternion.identity);
+        GameObject popup = Instantiate(PopupToShow, new Vector3(0, 0, 0), Quaternion.identity);
         popup.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
         popup.SetActive(true);
         Destroy(gameObject);
