@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Velnotia.CrossPromo;
-using B = Build; // the lead's builder (the name Build is this class's method)
+using B = Build; // the scene builder (the name Build is this class's method)
 
 public static class MapExtras
 {

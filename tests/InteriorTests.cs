@@ -1,4 +1,4 @@
-// The InteriorUpgrade scene (DESIGN job 6) and its tutorial (job 20): opened from the map, an item
+// The InteriorUpgrade scene and its tutorial: opened from the map, an item
 // upgraded in its popup, levels and bullets shown, the bonuses in play; then the rules they rest on:
 // refusals opening the shop, costs and the level 3 cap, the upgrade count and its achievements.
 using System.Linq;

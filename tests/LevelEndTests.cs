@@ -1,7 +1,7 @@
 // The Restaurant level's popups: the mission popup with its boosters, win, lose with buy-time,
-// pause, the rate popup after a win and the level-start analytics event (DESIGN jobs 7, 9, 10,
-// 11, 17, 22). A level is ended as play leaves it (coins earned, customers gone or clock out) and
-// then judged by RestaurantManager's own check.
+// pause, the rate popup after a win and the level-start analytics event. A level is ended as play
+// leaves it (coins earned, customers gone or clock out) and then judged by RestaurantManager's own
+// check.
 using System;
 using System.IO;
 using System.Linq;

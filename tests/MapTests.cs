@@ -1,4 +1,4 @@
-// The Map scene's jobs (DESIGN 1 to 5 and the map tutorial of 20), then the rules they rest on:
+// The Map scene and its tutorial, then the rules they rest on:
 // restaurant unlock prices, kitchen upgrade costs and caps, XP levels and their bonus.
 using System.Linq;
 using UnityEngine;

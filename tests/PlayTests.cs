@@ -1,4 +1,4 @@
-// Playing a restaurant level (DESIGN job 8) and its in-game tutorial (job 20): customers order, the
+// Playing a restaurant level and its in-game tutorial: customers order, the
 // kitchen cooks and builds dishes, serving pays; then the rules those rest on.
 using System.Linq;
 using System.Reflection;
