@@ -337,10 +337,10 @@ public class PlayerController : MonoBehaviour
                         if (!_OrderBanner.GetComponent<CountTimeOrder>().state50)
                         {
                             // Example: a tipamount of 2 gives a tip of 3, shown as "+3".
-                            int randomBonusAmount = bonusInfo.tipamount + GameConstant.standardTipBonus;
-                            _target.GetComponent<OrderPlace>().Coins.GetComponent<CoinsEffect>().bonusValue = randomBonusAmount;
-                            dishesTotalCoins += randomBonusAmount;
-                            Expressions.transform.Find("GoldBonus/Coins").GetComponent<Text>().text = "+" + randomBonusAmount;
+                            int tipAmount = bonusInfo.tipamount + GameConstant.standardTipBonus;
+                            _target.GetComponent<OrderPlace>().Coins.GetComponent<CoinsEffect>().bonusValue = tipAmount;
+                            dishesTotalCoins += tipAmount;
+                            Expressions.transform.Find("GoldBonus/Coins").GetComponent<Text>().text = "+" + tipAmount;
 
                             // Random.Range with int bounds leaves out the upper bound, so this
                             // picks 1, 2 or 3, one per reaction sprite.
